@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+
+/// <summary>经验数据</summary>
+public struct Exp
+{
+    public int _Lv;
+    public int _Exp;
+}

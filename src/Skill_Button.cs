@@ -1,0 +1,212 @@
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+
+/// <summary>
+/// Drives the skill panel: fills three skill slots for the current role and slides the panel in and
+/// out while hiding the role's action buttons.
+/// </summary>
+public class Skill_Button : MonoBehaviour {
+    public GameObject _object;
+    public GameObject[] button;
+    public Image image;
+    public GameObject mobject;
+    public GameObject Skill4Button;//技能4的按钮
+    public Image[] Sprite;
+    public Text[] name;
+    public Text[] jieshao;
+    public Text[] gold_Text;
+    public Text[] lv_text;
+    public Text[] weili;
+    public Image[] sprite_gold;
+    private int[] skillID = new int[3];
+
+    public void OnBeibao()
+    {
+        // Data is filled before the slide starts, so the panel never appears with stale text.
+        InitSkillDate();
+        ButtonSetActive(false);
+        Vector3 stagesLoacl = new Vector3(0, 0, 0);
+        Tweener tweener = image.rectTransform.DOLocalMove(stagesLoacl, 0.5f);
+        tweener.SetEase(Ease.Linear);
+        // Independent update lets the slide run even when Time.timeScale is zero, such as while
+        // the game is paused.
+        tweener.SetUpdate(true);
+        tweener.onComplete = delegate ()
+        {
+            Debug.Log("打开背包移动完毕事件");
+        };
+    }
+    public void CloseBeibao()
+    {
+        // The target is computed from the world position but applied as a local Y, so the offset
+        // is only exactly 650 when the parent sits at the origin with unit scale.
+        Tweener tweener = image.transform.DOLocalMoveY(image.transform.position.y - 650f, 0.5f);
+        tweener.SetEase(Ease.Linear);
+        tweener.SetUpdate(true);
+        tweener.onComplete = delegate ()
+        {
+            Debug.Log("关闭背包移动完毕事件");
+            // Buttons come back only after the slide finishes, so they cannot be pressed while the
+            // panel is still covering them.
+            ButtonSetActive(true);
+        };
+    }
+    public void InitSkillDate()
+    {
+        Player player = Player.GetInstance();
+
+        // Role IDs are mapped to array indexes by subtracting 1001, so role 1001 is index 0; any
+        // role ID below 1001 gives a negative index and throws.
+        int playerID = player.player_roleID - 1001;
+        this.skillID[0] = player.Roledata[playerID].data.role_skillID_1;
+        this.skillID[1] = player.Roledata[playerID].data.role_skillID_2;
+        this.skillID[2] = player.Roledata[playerID].data.role_skillID_3;
+
+        for (int i = 0; i < 3; i++)
+        {
+            name[i].text = GetName(this.skillID[i]);
+            jieshao[i].text = GetJieshao(this.skillID[i]);
+            string md_imgurl = "Image/" + GetSpriteName(this.skillID[i]);
+            Sprite[i].overrideSprite = Resources.Load(md_imgurl.Trim(), typeof(Sprite)) as Sprite;
+        }
+        // Upgrade cost is level times the per-skill gold, for example level 3 with Skillgold 200
+        // shows 600.
+        gold_Text[0].text = (player.Roledata[playerID].SkillLV_1 * GetGold(this.skillID[0])).ToString();
+        gold_Text[1].text = (player.Roledata[playerID].SkillLV_2 * GetGold(this.skillID[1])).ToString();
+        gold_Text[2].text = (player.Roledata[playerID].SkillLV_3 * GetGold(this.skillID[2])).ToString();
+
+        // The level is appended after GetName has set the text, so this must run after the loop or
+        // the suffix is overwritten.
+        name[0].text += " 等级:" + player.Roledata[playerID].SkillLV_1.ToString();
+        name[1].text += " 等级:" + player.Roledata[playerID].SkillLV_2.ToString();
+        name[2].text += " 等级:" + player.Roledata[playerID].SkillLV_3.ToString();
+        // Power is attack times the skill factor, truncated toward zero; for example 120 * 1.55
+        // shows 186.
+        weili[0].text = ((int)(player.Roledata[playerID].data.role_Atk * player.Roledata[playerID].data.role_SkillXishu_1)).ToString();
+        weili[1].text = ((int)(player.Roledata[playerID].data.role_Atk * player.Roledata[playerID].data.role_SkillXishu_2)).ToString();
+        weili[2].text = ((int)(player.Roledata[playerID].data.role_Atk * player.Roledata[playerID].data.role_SkillXishu_3)).ToString();
+
+        int skillID = 0;
+        int skillLv = 0;
+        string spritename = string.Empty;
+        skillID = player.Roledata[playerID].data.role_skillID_1;
+        skillLv = player.Roledata[playerID].SkillLV_1;
+        int gold = skillLv * GetGold(skillID);
+        // The icon variant depends on whether the player can afford the upgrade; the "-2" icon is
+        // used when the cost exceeds current gold.
+        if (gold > player.gold)
+        {
+            spritename = "Image/shenjijian-2";
+            sprite_gold[0].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
+        }
+        else
+        {
+            spritename = "Image/shenjijian-";
+            sprite_gold[0].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
+        }
+        skillID = player.Roledata[playerID].data.role_skillID_2;
+        skillLv = player.Roledata[playerID].SkillLV_2;
+        gold = skillLv * GetGold(skillID);
+
+        if (gold > player.gold)
+        {
+            spritename = "Image/shenjijian-2";
+            sprite_gold[1].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
+        }
+        else
+        {
+            spritename = "Image/shenjijian-";
+            sprite_gold[1].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
+        }
+        skillID = player.Roledata[playerID].data.role_skillID_3;
+        skillLv = player.Roledata[playerID].SkillLV_3;
+        gold = skillLv * GetGold(skillID);
+
+        if (gold > player.gold)
+        {
+            spritename = "Image/shenjijian-2";
+            sprite_gold[2].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
+        }
+        else
+        {
+            spritename = "Image/shenjijian-";
+            sprite_gold[2].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
+        }
+
+
+    }
+    private int GetGold(int id)
+    {
+        int gold = 0;
+        Player playert = Player.GetInstance();
+        // Only the first 15 skilldate entries are searched; an ID not found returns 0, which makes
+        // the shown cost 0.
+        for (int i = 0; i < 15; i++)
+        {
+            if (playert.skilldate[i].ID == id)
+            {
+                gold = playert.skilldate[i].Skillgold;
+                return gold;
+            }
+        }
+        return gold;
+    }
+    private string GetName(int id)
+    {
+        string name = string.Empty;
+        Player playert = Player.GetInstance();
+        // Same 15-entry scan as GetGold; an unknown ID yields an empty name.
+        for (int i = 0; i < 15; i++)
+        {
+            if (playert.skilldate[i].ID == id)
+            {
+                name = playert.skilldate[i].SkillName;
+                return name;
+            }
+        }
+        return name;
+    }
+    private string GetJieshao(int id)
+    {
+        string name = string.Empty;
+        Player playert = Player.GetInstance();
+        for (int i = 0; i < 15; i++)
+        {
+            if (playert.skilldate[i].ID == id)
+            {
+                name = playert.skilldate[i].SkillJieshao;
+                return name;
+            }
+        }
+        return name;
+    }
+    private string GetSpriteName(int id)
+    {
+        string name = string.Empty;
+        Player playert = Player.GetInstance();
+        for (int i = 0; i < 15; i++)
+        {
+            if (playert.skilldate[i].ID == id)
+            {
+                name = playert.skilldate[i].SkillSpriteName;
+                return name;
+            }
+        }
+        return name;
+    }
+    private void ButtonSetActive(bool or)
+    {
+        Player player = Player.GetInstance();
+        int playerID = player.player_roleID - 1001;
+
+        // Only the button at the current role's index is toggled, so button must hold one entry
+        // per role in role-ID order.
+        button[playerID].SetActive(or);
+        _object.SetActive(or);
+        if (Skill4Button != null)
+        {
+            Skill4Button.SetActive(or);
+        }
+    }
+}
