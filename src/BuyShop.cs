@@ -36,7 +36,7 @@ public class BuyShop : MonoBehaviour
             }
         }
         string moneyName = null;
-        if (moneyType == MoneyType.Gold)
+        if (moneyType == MoneyType.Diamond)
         {
             moneyName = "钻石";
         }
@@ -53,7 +53,7 @@ public class BuyShop : MonoBehaviour
     /// </summary>
     public void Sure()
     {
-        if (moneyType == MoneyType.Gold)
+        if (moneyType == MoneyType.Diamond)
         {
             if (Player.GetInstance().UseZuan(buyPrice))
             {

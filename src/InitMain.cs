@@ -196,6 +196,7 @@ public class InitMain : MonoBehaviour {
 
     private void MainSceneEffectShow()
     {
+        MainSceneEffect.SetActive(ISMainSceneEffectShow);
     }
 
     //切换下一个角色

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 /// <summary>
 /// Scene singleton that forwards gift-pack show, buy and reward calls to the panel. Awake must run
 /// before any call.

@@ -80,12 +80,12 @@ public class OnGold : MonoBehaviour {
 		//升级机制
 		if (shengji1 == true) {
 			GameObject UI = GameObject.Find("UI");
-			GameObject shengji =  UI.transform.Find("ShengJi").gameObject;
-			shengji.SetActive(true);
+			GameObject shengjiPanel =  UI.transform.Find("ShengJi").gameObject;
+			shengjiPanel.SetActive(true);
 			// The level-up panel shows the previous and new level, assuming a gain of exactly one
 			// level per call.
-			shengji.transform.Find("Min").gameObject.GetComponent<Text>().text =  (playerinfo.player_lv -1).ToString();
-			shengji.transform.Find("Max").gameObject.GetComponent<Text>().text = playerinfo.player_lv.ToString();
+			shengjiPanel.transform.Find("Min").gameObject.GetComponent<Text>().text =  (playerinfo.player_lv -1).ToString();
+			shengjiPanel.transform.Find("Max").gameObject.GetComponent<Text>().text = playerinfo.player_lv.ToString();
 			AudioMange.GetIntance.UIAudioSource1Play("PlayerLV");
 			Invoke("CloseShengji",2.0f);
 		}

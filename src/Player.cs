@@ -361,6 +361,14 @@ public class Player : MonoBehaviour {
     }
     public void Set_Music(bool or)
     {
+        if (or)
+        {
+            _Music.Play();
+        }
+        else
+        {
+            _Music.Stop();
+        }
     }
 
     //设置新手引导是否在battle1场景出现过

@@ -91,7 +91,7 @@ public class ShopItem : MonoBehaviour
 
         //num数量
         numText.text = ChangeNum(num);
-        if (moneyType == MoneyType.Gold)
+        if (moneyType == MoneyType.Diamond)
         {
             //钻石
             buyPriceText.transform.parent.gameObject.SetActive(true);
@@ -150,7 +150,7 @@ public class ShopItem : MonoBehaviour
         numText.text = ChangeNum(int.Parse(num));
 
        
-        if (moneyType == MoneyType.Gold)
+        if (moneyType == MoneyType.Diamond)
         {
             //钻石
             buyPriceText.transform.parent.gameObject.SetActive(true);

@@ -193,7 +193,7 @@ public class ShopStore : MonoBehaviour
         buyPrice = (float)objectArray[2];
         moneyType = (MoneyType)objectArray[3];
         GoodsId = (string)objectArray[4];
-        if (moneyType == MoneyType.Gold)
+        if (moneyType == MoneyType.Diamond)
         {
             if (player.UseZuan((int)buyPrice))
             {

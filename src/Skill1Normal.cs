@@ -49,17 +49,17 @@ public class Skill1Normal : Skill {
             #region 伤害
 
             // Rescans only when the AOI list is empty; the pull does not wait for the first hit.
-            ArrayList arrayList = af.GetAOIList();
+            ArrayList arrayList = aoi.GetAOIList();
             if (arrayList.Count == 0) {
-                af.Scanning();
-                arrayList = af.GetAOIList();
+                aoi.Scanning();
+                arrayList = aoi.GetAOIList();
             }
             GameObject _player = GetPlayerObject();
             for (int i = 0; i < arrayList.Count; i++) {
                 GameObject _object = arrayList[i] as GameObject ;
                 // Entries are not null-checked here, unlike in Skill5_3.
                 if (Vector3.Distance(_player.transform.position, _object.transform.position) < 10) {
-                        _object.transform.DOMove(ag.Gettest1().transform.position, 2f); 
+                        _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f); 
              
                 }
             }
@@ -99,12 +99,12 @@ public class Skill1Normal : Skill {
         number++;
         if (number >= hureNum) {
             SetPower();
-            harm.Skillround(ag.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
             number = 0;return;
         }
         
             SetPower();
-            harm.Skillround(ag.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
             Invoke("Sethure", huerTime);
     }
     /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
-using Protocol;
 /// <summary>
 /// Skill 2: same pull and repeated hits as skill 1, with its own coefficient and voice clips.
 /// </summary>
@@ -47,16 +46,16 @@ public class Skill2Normal : Skill {
             MusicPlay();
             #region 伤害
 
-            ArrayList arrayList = af.GetAOIList();
+            ArrayList arrayList = aoi.GetAOIList();
             if (arrayList.Count == 0) {
-                af.Scanning();
-                arrayList = af.GetAOIList();
+                aoi.Scanning();
+                arrayList = aoi.GetAOIList();
             }
             GameObject _player = GetPlayerObject();
             for (int i = 0; i < arrayList.Count; i++) {
                 GameObject _object = arrayList[i] as GameObject;
                 if (Vector3.Distance(_player.transform.position, _object.transform.position) < 10) {
-                    _object.transform.DOMove(ag.Gettest1().transform.position, 2f);
+                    _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f);
 
                 }
             }
@@ -92,12 +91,12 @@ public class Skill2Normal : Skill {
         number++;
         if (number >= hureNum) {
             SetPower();
-            harm.Skillround(ag.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
             number = 0;return;
         }
         
             SetPower();
-            harm.Skillround(ag.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
             Invoke("Sethure", huerTime);
     }
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
-using Protocol;
 /// <summary>
 /// Skill 3: the player blinks to up to five nearby living enemies in turn, hitting each one once.
 /// </summary>

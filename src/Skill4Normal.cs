@@ -88,10 +88,10 @@ public class Skill4Normal : Skill {
     /// Targets must be on camera and alive. Returns false on none, leaving the cooldown untouched.
     /// </summary>
     bool CanStartSkill() {
-        ArrayList arrayList = af.GetAOIList();
+        ArrayList arrayList = aoi.GetAOIList();
         if (arrayList.Count == 0) {
-            af.Scanning();
-            arrayList = af.GetAOIList();
+            aoi.Scanning();
+            arrayList = aoi.GetAOIList();
         }
         GameObject _player = GetPlayerObject();
         for (int i = 0; i < arrayList.Count; i++) {

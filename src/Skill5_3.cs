@@ -119,13 +119,13 @@ public class Skill5_3 : Skill {
         number++;
         if (number >= hureNum) {
             SetPower();
-            harm.Skillround(ag.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
             number = 0;
             return;
         }
         
             SetPower();
-            harm.Skillround(ag.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
             Invoke("Sethure", huerTime);
             DouDong();
     }
