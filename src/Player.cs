@@ -271,9 +271,10 @@ public class Player : MonoBehaviour {
         oldTime_day = data.gameData.oldTime_day;
         oldTime_month = data.gameData.oldTime_month;
         oldTime_year = data.gameData.oldTime_year;
-        CurDay_Net = 0;
-        CurMouth_Net = 0;
-        CurYear_Net = 0;
+        //没有网络时间，取本机的今天
+        CurDay_Net = DateTime.Now.Day;
+        CurMouth_Net = DateTime.Now.Month;
+        CurYear_Net = DateTime.Now.Year;
 
         Invoke("SetOnlineTimeLength", 60);
 
