@@ -54,6 +54,7 @@ public class Skill : MonoBehaviour {
         aiController = _role.GetComponent<SoldierAI_Controller>();
         texiao = _role.GetComponent<SetXianShi>();
         harm = _role.GetComponent<Harm>();
+        music = _role.GetComponent<Music>();
         _player = _role;
     }
     /// <summary>

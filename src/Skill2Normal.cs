@@ -59,13 +59,14 @@ public class Skill2Normal : Skill {
 
                 }
             }
-            // The CameraShake target has an empty body, so this call has no effect.
+            // Shakes the camera through shakecamera half a second into the skill.
             Invoke("CameraShake",0.5f);
             #endregion
 
         }
     }
   void CameraShake() {
+        shakecamera.shake();
     }
 
     void Restore() {

@@ -136,6 +136,21 @@ public class Skill_Button : MonoBehaviour {
 
 
     }
+    /// <summary>
+    /// 技能升级按钮 : index 为技能栏 0-2. 金币够就扣掉显示的升级费用 (等级 × 技能金币) 并升一级, 不够就什么都不变
+    /// </summary>
+    public void OnSkillUp(int index)
+    {
+        Player player = Player.GetInstance();
+        int playerID = player.player_roleID - 1001;
+        int[] skillLv = { player.Roledata[playerID].SkillLV_1, player.Roledata[playerID].SkillLV_2, player.Roledata[playerID].SkillLV_3 };
+        if (player.UseGold(skillLv[index] * GetGold(this.skillID[index])))
+        {
+            player.SetSkillLv(playerID, index + 1, this.skillID[index]);
+            InitSkillDate();
+            GameObject.Find("InitDate").GetComponent<InfoGameDate>().UpUIGold();
+        }
+    }
     private int GetGold(int id)
     {
         int gold = 0;
