@@ -118,18 +118,22 @@ namespace GameHost
             a.text = Ed.Text("Text", tip.transform);
             a.success = tip;
             a.effect = Ed.Panel("AchievementEffect", go.transform, false);
+            // The tip's frame grows in (ChangeScale, started by Show) and then shows its mark.
+            ChangeScale grow = Ed.Ui("AchievementFrame", tip.transform).AddComponent<ChangeScale>();
+            grow.go = Ed.Panel("AchievementMark", grow.transform);
             return a;
         }
 
         /// <summary>
-        /// The gift-pack centre: LibaoCenter and LibaoPanel on the object the billing SDK answers,
+        /// The gift-pack centre: LibaoCenter on the object the billing SDK answers, LibaoPanel on its
+        /// own child (on one object, the SDK's SendMessage would reach both and grant a pack twice),
         /// the mask, and the 14 pack panels (LibaoInit, id "1".."14"), each with Buy and Close.
         /// </summary>
         static LibaoCenter BuildLibao(Transform parent)
         {
             GameObject go = Ed.Ui(LibaoCenterName, parent);
             LibaoCenter center = go.AddComponent<LibaoCenter>();
-            LibaoPanel panel = go.AddComponent<LibaoPanel>();
+            LibaoPanel panel = Ed.Ui("LibaoPanel", go.transform).AddComponent<LibaoPanel>();
             center.Libaopanel = panel;
             panel.Mask = Ed.Panel("LibaoMask", go.transform, false);
             panel.LibaoInits = new LibaoInit[14];
@@ -249,6 +253,7 @@ namespace GameHost
             for (int i = 0; i < 5; i++)
             {
                 Animator a = Ed.Model("JiaoSe_" + (1001 + i), stage);
+                a.gameObject.AddComponent<Panel>();     // the hero on show is part of the screen
                 init.jiaose[i] = a.gameObject;
                 init.ation[i] = a;
                 init.ation2[i] = a;
@@ -327,6 +332,7 @@ namespace GameHost
             GameObject locked = StageButton("GuanKa_Locked", templates);
             GameObject[] roles = new GameObject[5];
             for (int i = 0; i < 5; i++) roles[i] = Ed.Model("Role_" + (1001 + i), templates).gameObject;
+            foreach (GameObject r in roles) r.AddComponent<Panel>();     // so is the deployed hero here
 
             GameObject initObj = Ed.Ui("InitGuanKa", ui);
             InitGuanKaRole role = initObj.AddComponent<InitGuanKaRole>();
@@ -433,6 +439,7 @@ namespace GameHost
             PremptLerp lerp = prompt.AddComponent<PremptLerp>();
             lerp.text = Ed.Text("PromptText", prompt.transform);
             store.premptLerp = lerp;
+            Btn("PromptClose", prompt.transform, store, "HidPremptLerp");
 
             GameObject sure = Ed.Panel("Sure", p, false);
             BuyShop buy = sure.AddComponent<BuyShop>();
