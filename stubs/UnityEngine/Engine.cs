@@ -101,6 +101,9 @@ namespace UnityEngine
             inFrame = true;
             try
             {
+                // A Destroy asked for between frames (a host command; in Unity a click runs inside
+                // the last frame) takes effect as at that frame's end: before this frame's Start.
+                RunDestroyQueue();
                 Input.s_Down = pressQueued;
                 Input.s_Held = pressQueued;
                 if (pressQueued) Input.s_Position = pressPosition;
