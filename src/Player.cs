@@ -597,6 +597,7 @@ public class Player : MonoBehaviour {
     {
         data.gameData.gold += gold_num;
         gold += gold_num;
+        Save();
 
         AchievementStatic achievementInstance = AchievementStatic.instance;
         if (achievementInstance != null)
