@@ -8,6 +8,8 @@ public class SoldierAI_Attack : SoldierAI
     public void StartThinking()
     {
         GetComponent<NavMeshAgent>().Stop();
+        //攻击中被打不进入受击, 否则主角每 reactionSpeed 一击就让怪物永远出不了手
+        CanTranToBeHit = false;
         anim.ForceDo("Attack", true);
         if (gameObject.CompareTag("Player"))
         {
