@@ -141,6 +141,7 @@ public class Skill_Button : MonoBehaviour {
     /// </summary>
     public void OnSkillUp(int index)
     {
+        InitSkillDate();
         Player player = Player.GetInstance();
         int playerID = player.player_roleID - 1001;
         int[] skillLv = { player.Roledata[playerID].SkillLV_1, player.Roledata[playerID].SkillLV_2, player.Roledata[playerID].SkillLV_3 };
