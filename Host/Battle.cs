@@ -61,6 +61,12 @@ namespace GameHost
             Ed.Text("Time", lose.transform);
             SceneButton("LoseBack_Button", lose.transform, GuanKa);
             SceneButton("LoseMain_Button", lose.transform, MainUI);
+            // LoseGame freezes time under the panel: its back buttons first call ShengJiButton.Button
+            // (hides the panel, timeScale back to 1), then load.
+            ShengJiButton loseResume = lose.AddComponent<ShengJiButton>();
+            loseResume.Panel = lose;
+            foreach (string back in new[] { "LoseBack_Button", "LoseMain_Button" })
+                lose.transform.Find(back).GetComponent<Button>().onClick.Insert(0, new PersistentCall { target = loseResume, method = "Button" });
 
             // Boss warning: the image pops from scale 0.
             GameObject bossObj = Ed.Ui("BossTishi", ui);
@@ -141,6 +147,7 @@ namespace GameHost
                 sb.lv_text[i] = Ed.Text("SkillLv", row);
                 sb.weili[i] = Ed.Text("SkillPower", row);
                 sb.sprite_gold[i] = Ed.Image("SkillGoldIcon", row);
+                Btn("SkillUpButton", row, sb, "OnSkillUp", i.ToString());
             }
             Btn("BeibaoClose", beibao.transform, sb, "CloseBeibao");
 
