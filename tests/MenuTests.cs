@@ -108,7 +108,7 @@ namespace Game.Tests
             Assert.Equal(60, saved.roledata[0].data.role_Atk);
 
             s = Run("click Skill_1001_1", "show");
-            Assert.Equal("冲锋斩 等级:1", Value(s, "TishiText"));
+            Assert.Equal("旋风斩 等级:1", Value(s, "TishiText"));
             Assert.DoesNotContain("SkillTishi", List(Run("wait 1.6", "show"), "panels"));
         }
 
