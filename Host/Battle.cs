@@ -44,6 +44,7 @@ namespace GameHost
 
             // Win panel: three reward slots, kill count, time, back to stage select / main menu.
             GameObject win = Ed.Panel("Win", ui, false);
+            BuildWinEffect(win.transform);
             Transform winContent = Ed.Ui("GameObject", win.transform).transform;
             for (int i = 1; i <= 3; i++)
             {
@@ -85,6 +86,7 @@ namespace GameHost
             GameObject bmObj = Ed.Obj("BattleManger");
             BattleManager bm = bmObj.AddComponent<BattleManager>();
             bm._maxRoom = 9;
+            bmObj.AddComponent<ISFightScene>().IsFightScene = true;
             for (int i = 0; i < 9; i++)
             {
                 GameObject room = Ed.Obj("R_" + i, bmObj.transform);
@@ -202,6 +204,8 @@ namespace GameHost
             {
                 GameObject go = Ed.Obj("Skill4Mark");
                 go.AddComponent<AutoDestory_Effect>().DestoryTime = 0.5f;
+                // Its blast ends before the mark does.
+                Ed.Obj("Skill4Blast", go.transform).AddComponent<AutoDestory>().AutoDestorytime = 0.25f;
                 return go;
             });
         }

@@ -228,6 +228,7 @@ namespace GameHost
 
             Transform canvas = Canvas();
             GameObject guide = Ed.Panel("XinShou_Main", canvas, false);
+            guide.AddComponent<UIDepth>().order = 10;
             if (player != null) player._object_xinshou = guide;
             BuildAchievementStatic(canvas);
 
@@ -236,9 +237,13 @@ namespace GameHost
             Transform top = Ed.Ui("TopBar", canvas).transform;
             init.player_lv = Ed.Text("Level", top);
             init.player_gold = Ed.Text("Gold", top);
+            init.player_gold.gameObject.AddComponent<TextSpacing>();
             init.player_zuan = Ed.Text("Diamond", top);
             init._object_xinshou = guide;
             init.MainSceneEffect = Ed.Panel("MainSceneEffect", canvas, false);
+            BuildMainSceneEffect(init.MainSceneEffect);
+            BuildTouchEffect(canvas);
+            initObj.AddComponent<ISFightScene>();
 
             Transform stage = Ed.Obj("Heroes").transform;
             init.jiaose = new GameObject[5];
@@ -250,6 +255,7 @@ namespace GameHost
             {
                 Animator a = Ed.Model("JiaoSe_" + (1001 + i), stage);
                 init.jiaose[i] = a.gameObject;
+                BuildMenuHero(a.gameObject, i);
                 init.ation[i] = a;
                 init.ation2[i] = a;
                 init.idie1Time[i] = 3f;
@@ -265,6 +271,7 @@ namespace GameHost
 
             GameObject heroPanel;
             init.wlw = BuildHeroPanel(canvas, out heroPanel);
+            AddLevelUpSound(init.wlw.LevelUpBtn);
             TanChuang openHero = Btn("HeroButton", canvas, null, null).gameObject.AddComponent<TanChuang>();
             openHero._object = heroPanel;
             openHero.GetComponent<Button>().AddCall(openHero, "OnOpenPanel");
@@ -303,6 +310,7 @@ namespace GameHost
             GameObject di = Ed.Panel("Di", ui);
             Scrollbar bar = Ed.Ui("Bar", di.transform).AddComponent<Scrollbar>();
             GameObject gen = Ed.Ui("Gen", di.transform);
+            AddStageListParts(ui, di);
 
             Transform image = Ed.Ui("Image", ui).transform;
             Button start = Btn("Button", image, null, null, null, false);
