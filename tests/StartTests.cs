@@ -59,21 +59,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARestartWithTheSameSaveKeepsTheGoldSpentAndGivesNoSecondStarterSet()
+        public void ARestartWithTheSameSaveKeepsTheGoldSpentAndEarnedAndGivesNoSecondStarterSet()
         {
             Start();
             Run("wait 4.5");
             Run(Steps.ToBattle);
-            // The skill panel's upgrade of skill 1 (level 1) costs 100 gold.
-            Run("click BeibaoButton", "wait 1", "click Event OnSkillUp 0");
+            // The skill panel's upgrade of skill 1 (level 1) costs 100 gold; the nine kills pay 90
+            // and the player's level.
+            Run("click BeibaoButton", "wait 1", "click Event OnSkillUp 0", "click BeibaoClose", "wait 1");
             Assert.Equal(2900, Player.gold);
+            Run(Steps.WinFirstBattle);
+            Assert.Equal(2990, Player.gold);
             Assert.Empty(Engine.Errors);
 
             Start();
             string screen = Run("wait 4.5", "show");
-            Assert.Contains("Gold: 2900\n", screen);
+            Assert.Contains("Gold: 2990\n", screen);
+            Assert.Contains("Level: 2\n", screen);
             Assert.Equal(2, Player.Roledata[0].SkillLV_1);
-            Assert.Equal(3, Player.FingItemNum(500004));
+            // The three starters and the stage's reward, with no second starter set.
+            Assert.Equal(4, Player.FingItemNum(500004));
         }
     }
 }
