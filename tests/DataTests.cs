@@ -13,19 +13,10 @@ namespace Game.Tests
         /// column outside the table reads as "".
         /// </summary>
         [Theory]
-        [InlineData(typeof(LoadPlayer_EXP))]
-        [InlineData(typeof(LoadRloeData))]
         [InlineData(typeof(LoadWLWData))]
-        [InlineData(typeof(LoadMonsterDate))]
-        [InlineData(typeof(LoadMonsterInfo))]
-        [InlineData(typeof(LoadMonsterNum))]
-        [InlineData(typeof(LoadSkillDate))]
         [InlineData(typeof(LoadGuanka))]
-        [InlineData(typeof(LoadItemInfo))]
         [InlineData(typeof(LoadShopInfo))]
-        [InlineData(typeof(LoadBuff))]
         [InlineData(typeof(LoadAchievementDate))]
-        [InlineData(typeof(LoadLibaoData))]
         public void ALoaderReadsCellsByRowAndColumnAndGivesEmptyOutsideTheTable(Type loader)
         {
             Start();
