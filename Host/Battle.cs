@@ -332,70 +332,41 @@ namespace GameHost
             switch (id)
             {
                 case 1001:
-                    {
-                        Skill1_2 s1 = AddSkill<Skill1_2>(playerUi, 1, "StartSkill");
-                        Skill1_1 s2 = AddSkill<Skill1_1>(playerUi, 2, "StartSkill");
-                        Skill1_3 s3 = AddSkill<Skill1_3>(playerUi, 3, "OnHuanying");
-                        Ui(s1, 5f, playerUi, 1, x => { s1.time = x.time; s1.mimage = x.image; s1.mtext = x.text; s1._mtext = x.textObj; });
-                        Ui(s2, 8f, playerUi, 2, x => { s2.time = x.time; s2.mimage = x.image; s2.mtext = x.text; s2._mtext = x.textObj; s2.shake = shake; s2._object = model; });
-                        Ui(s3, 12f, playerUi, 3, x => { s3.time = x.time; s3.mimage = x.image; s3.mtext = x.text; s3._mtext = x.textObj; s3._object = model; });
-                        break;
-                    }
+                    AddSkill<Skill1_2>(playerUi, 1, "StartSkill", 5f, model, shake);
+                    AddSkill<Skill1_1>(playerUi, 2, "StartSkill", 8f, model, shake);
+                    AddSkill<Skill1_3>(playerUi, 3, "OnHuanying", 12f, model, shake);
+                    break;
                 case 1002:
-                    {
-                        Skill2_1 s1 = AddSkill<Skill2_1>(playerUi, 1, "StartSkill");
-                        Skill2_2 s2 = AddSkill<Skill2_2>(playerUi, 2, "StartSkill");
-                        Skill2_3 s3 = AddSkill<Skill2_3>(playerUi, 3, "StartSkill");
-                        Ui(s1, 5f, playerUi, 1, x => { s1.time = x.time; s1.mimage = x.image; s1.mtext = x.text; s1._mtext = x.textObj; });
-                        Ui(s2, 8f, playerUi, 2, x => { s2.time = x.time; s2.mimage = x.image; s2.mtext = x.text; s2._mtext = x.textObj; s2.shake = shake; s2._object = model; });
-                        Ui(s3, 12f, playerUi, 3, x => { s3.time = x.time; s3.mimage = x.image; s3.mtext = x.text; s3._mtext = x.textObj; s3.shake = shake; s3._object = model; });
-                        break;
-                    }
+                    AddSkill<Skill2_1>(playerUi, 1, "StartSkill", 5f, model, shake);
+                    AddSkill<Skill2_2>(playerUi, 2, "StartSkill", 8f, model, shake);
+                    AddSkill<Skill2_3>(playerUi, 3, "StartSkill", 12f, model, shake);
+                    break;
                 case 1003:
-                    {
-                        Skill3_1 s1 = AddSkill<Skill3_1>(playerUi, 1, "StartSkill");
-                        Skill2Normal s2 = AddSkill<Skill2Normal>(playerUi, 2, "StartSkill");
-                        Skill3Normal s3 = AddSkill<Skill3Normal>(playerUi, 3, "OnHuanying");
-                        Ui(s1, 5f, playerUi, 1, x => { s1.time = x.time; s1.mimage = x.image; s1.mtext = x.text; s1._mtext = x.textObj; });
-                        Ui(s2, 8f, playerUi, 2, x => { s2.time = x.time; s2.mimage = x.image; s2.mtext = x.text; s2._mtext = x.textObj; s2.shakecamera = shake; });
-                        Ui(s3, 12f, playerUi, 3, x => { s3.time = x.time; s3.mimage = x.image; s3.mtext = x.text; s3._mtext = x.textObj; s3._object = model; });
-                        break;
-                    }
+                    AddSkill<Skill3_1>(playerUi, 1, "StartSkill", 5f, model, shake);
+                    AddSkill<Skill2Normal>(playerUi, 2, "StartSkill", 8f, model, shake);
+                    AddSkill<Skill3Normal>(playerUi, 3, "OnHuanying", 12f, model, shake);
+                    break;
                 case 1004:
-                    {
-                        Skill1Normal s1 = AddSkill<Skill1Normal>(playerUi, 1, "StartSkill");
-                        Skill2Normal s2 = AddSkill<Skill2Normal>(playerUi, 2, "StartSkill");
-                        Skill3Normal s3 = AddSkill<Skill3Normal>(playerUi, 3, "OnHuanying");
-                        Ui(s1, 5f, playerUi, 1, x => { s1.time = x.time; s1.mimage = x.image; s1.mtext = x.text; s1._mtext = x.textObj; });
-                        Ui(s2, 8f, playerUi, 2, x => { s2.time = x.time; s2.mimage = x.image; s2.mtext = x.text; s2._mtext = x.textObj; s2.shakecamera = shake; });
-                        Ui(s3, 12f, playerUi, 3, x => { s3.time = x.time; s3.mimage = x.image; s3.mtext = x.text; s3._mtext = x.textObj; s3._object = model; });
-                        break;
-                    }
+                    AddSkill<Skill1Normal>(playerUi, 1, "StartSkill", 5f, model, shake);
+                    AddSkill<Skill2Normal>(playerUi, 2, "StartSkill", 8f, model, shake);
+                    AddSkill<Skill3Normal>(playerUi, 3, "OnHuanying", 12f, model, shake);
+                    break;
                 default:
-                    {
-                        Skill1Normal s1 = AddSkill<Skill1Normal>(playerUi, 1, "StartSkill");
-                        Skill2Normal s2 = AddSkill<Skill2Normal>(playerUi, 2, "StartSkill");
-                        Skill5_3 s3 = AddSkill<Skill5_3>(playerUi, 3, "StartSkill");
-                        Ui(s1, 5f, playerUi, 1, x => { s1.time = x.time; s1.mimage = x.image; s1.mtext = x.text; s1._mtext = x.textObj; });
-                        Ui(s2, 8f, playerUi, 2, x => { s2.time = x.time; s2.mimage = x.image; s2.mtext = x.text; s2._mtext = x.textObj; s2.shakecamera = shake; });
-                        Ui(s3, 12f, playerUi, 3, x => { s3.time = x.time; s3.mimage = x.image; s3.mtext = x.text; s3._mtext = x.textObj; s3.shake = shake; });
-                        break;
-                    }
+                    AddSkill<Skill1Normal>(playerUi, 1, "StartSkill", 5f, model, shake);
+                    AddSkill<Skill2Normal>(playerUi, 2, "StartSkill", 8f, model, shake);
+                    AddSkill<Skill5_3>(playerUi, 3, "StartSkill", 12f, model, shake);
+                    break;
             }
             return go;
         }
 
-        /// <summary>The cooldown display of one skill button.</summary>
-        class CoolDown
-        {
-            public float time;
-            public Image image;
-            public Text text;
-            public GameObject textObj;
-        }
-
-        /// <summary>Skill slot n of the hero: an object "Skill{n}" under Player_UI with the skill and its button (pressed → method).</summary>
-        static T AddSkill<T>(GameObject playerUi, int slot, string method) where T : Skill
+        /// <summary>
+        /// Skill slot n of the hero: an object "Skill{n}" under Player_UI with the skill and its
+        /// button (pressed → method), its cooldown image "CD" and countdown text "CDTime". The
+        /// fields every skill has (cooldown, image, text) and those some have (the model, the
+        /// camera shake) are set by name, as the editor serializes them.
+        /// </summary>
+        static void AddSkill<T>(GameObject playerUi, int slot, string method, float time, GameObject model, ShakeCamera shake) where T : Skill
         {
             Button b = Ed.Button("Skill" + slot, playerUi.transform);
             T skill = b.gameObject.AddComponent<T>();
@@ -405,19 +376,15 @@ namespace GameHost
             skill.SkillTime = 2f;
             skill.hureNum = 3;
             skill.huerTime = 0.5f;
-            return skill;
-        }
-
-        /// <summary>Builds the cooldown image and countdown text of a skill button and hands them to set.</summary>
-        static void Ui(Skill skill, float time, GameObject playerUi, int slot, System.Action<CoolDown> set)
-        {
-            CoolDown cd = new CoolDown();
-            cd.time = time;
-            cd.image = Ed.Image("CD", skill.transform);
-            cd.image.fillAmount = 0;
-            cd.textObj = Ed.Ui("CDTime", skill.transform, false);
-            cd.text = cd.textObj.AddComponent<Text>();
-            set(cd);
+            Image cd = Ed.Image("CD", skill.transform);
+            cd.fillAmount = 0;
+            GameObject cdTime = Ed.Ui("CDTime", skill.transform, false);
+            object[] fields = { "time", time, "mimage", cd, "mtext", cdTime.AddComponent<Text>(), "_mtext", cdTime, "_object", model, "shake", shake, "shakecamera", shake };
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                System.Reflection.FieldInfo f = typeof(T).GetField((string)fields[i]);
+                if (f != null) f.SetValue(skill, fields[i + 1]);
+            }
         }
 
         /// <summary>A monster (Soldier.id = its id): the fighter parts, the hit effect "mingzhong1", the death marker.</summary>
