@@ -3,16 +3,14 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public AudioClip() { }
         public AudioClip(string name) { this.name = name; }
     }
 
-    /// <summary>Keeps its state: isPlaying turns true on Play and stays true until Stop or Pause.</summary>
+    /// <summary>Keeps its state: isPlaying turns true on Play and stays true until Stop.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         float m_Volume = 1f;
         bool m_Playing;
 
@@ -26,7 +24,6 @@ namespace UnityEngine
 
         public void Play() { m_Playing = true; }
         public void Stop() { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
     }
 
     public class AudioListener : Behaviour { }

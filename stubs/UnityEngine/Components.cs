@@ -3,25 +3,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>Keeps parameters and the last state asked for; no animation is played.</summary>
+    /// <summary>Keeps parameters; no animation is played.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, bool> m_Triggers = new Dictionary<string, bool>();
-        public float speed = 1f;
-
-        /// <summary>Stand-in extra: the state named by the last Play call ("" before any).</summary>
-        public string CurrentState = "";
 
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
-        public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(name, out v) && v; }
-        public void SetTrigger(string name) { m_Triggers[name] = true; }
-        public void ResetTrigger(string name) { m_Triggers.Remove(name); }
-        /// <summary>Stand-in extra: whether SetTrigger(name) was called and not reset.</summary>
-        public bool IsTriggerSet(string name) { return m_Triggers.ContainsKey(name); }
-        public void Play(string stateName) { CurrentState = stateName ?? ""; }
-        public void Play(string stateName, int layer) { Play(stateName); }
-        public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
     }
 
     /// <summary>Keeps its play state and simulated time; no particles.</summary>
@@ -44,8 +31,6 @@ namespace UnityEngine
         public void Stop(bool withChildren) { m_Playing = false; m_Paused = false; m_Time = 0; }
 
         /// <summary>Advances (or restarts then advances) the simulation by t seconds and leaves the system paused, as Unity does.</summary>
-        public void Simulate(float t) { Simulate(t, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
         public void Simulate(float t, bool withChildren, bool restart)
         {
             if (restart) m_Time = 0;
@@ -61,8 +46,6 @@ namespace UnityEngine
         public bool enabled = true;
         public int sortingOrder;
         [NoCopy] internal bool m_Visible;
-
-        public bool isVisible { get { return m_Visible; } }
     }
 
     public class Canvas : Behaviour
@@ -103,12 +86,6 @@ namespace UnityEngine
         Vector3 m_Destination;
         bool m_HasPath;
 
-        public Vector3 destination
-        {
-            get { return m_HasPath ? m_Destination : transform.position; }
-            set { SetDestination(value); }
-        }
-
         public bool SetDestination(Vector3 target)
         {
             m_Destination = target;
@@ -116,18 +93,8 @@ namespace UnityEngine
             return true;
         }
 
-        public bool hasPath { get { return m_HasPath; } }
-        public bool pathPending { get { return false; } }
-
-        /// <summary>Straight-line distance left to the destination (0 without one).</summary>
-        public float remainingDistance
-        {
-            get { return m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f; }
-        }
-
         public void Stop() { isStopped = true; }
         public void Resume() { isStopped = false; }
-        public void ResetPath() { m_HasPath = false; }
 
         internal void Advance()
         {

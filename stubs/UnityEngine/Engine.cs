@@ -441,22 +441,6 @@ namespace UnityEngine
             Wake(list);
         }
 
-        internal static void EnabledChanged(MonoBehaviour mb)
-        {
-            if (!Live(mb)) return;
-            if (mb.enabled)
-            {
-                if (!mb.m_GameObject.activeInHierarchy) return;
-                if (!mb.m_Awoken)
-                {
-                    if (deferDepth == 0) Wake(new[] { mb });
-                    return;
-                }
-                EnableIfDue(mb);
-            }
-            else Disable(mb);
-        }
-
         /// <summary>Applies a change to the tree under `root` (activity or parent) and runs the resulting OnEnable/Awake and OnDisable calls.</summary>
         internal static void HierarchyChange(GameObject root, Action change)
         {
@@ -765,13 +749,6 @@ namespace UnityEngine
             invokes.RemoveAll(e => e.cancelled);
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (InvokeEntry e in invokes)
-                if (!e.cancelled && ReferenceEquals(e.owner, mb) && (name == null || e.name == name)) return true;
-            return false;
-        }
-
         static void RunInvokes()
         {
             List<InvokeEntry> due = new List<InvokeEntry>();
@@ -900,10 +877,6 @@ namespace UnityEngine
         /// <summary>Scaled seconds of this frame (frame step times timeScale).</summary>
         public static float deltaTime { get { return s_DeltaTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-        /// <summary>Scaled seconds since the start (or the last Engine.Reset).</summary>
-        public static float time { get { return (float)s_Time; } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static int frameCount { get { return s_FrameCount; } }
         public static float timeScale
         {
             get { return s_TimeScale; }
@@ -948,7 +921,6 @@ namespace UnityEngine
         internal float m_Progress;
 
         public bool isDone { get { return m_IsDone; } }
-        public float progress { get { return m_Progress; } }
         /// <summary>When false, the scene load holds at progress 0.9 until it is set true.</summary>
         public bool allowSceneActivation = true;
     }

@@ -14,8 +14,6 @@ namespace UnityEngine
         [NoCopy] internal readonly bool m_IsAsset;
         [NoCopy] readonly List<Component> m_Components = new List<Component>();
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, typeof(Transform), true) { }
 
         public GameObject(string name, params Type[] components)
@@ -163,8 +161,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -216,14 +212,6 @@ namespace UnityEngine
             foreach (GameObject go in Engine.LiveObjects())
                 if (go.m_Tag == tag && go.activeInHierarchy) return go;
             return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Engine.LiveObjects())
-                if (go.m_Tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
         }
     }
 }
