@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, written for running the game's scripts outside Unity: Component, Behaviour and MonoBehaviour (Invoke, coroutines).
+// Stand-in for the Unity engine, written for running the game's scripts outside Unity: Component, Behaviour and MonoBehaviour (Invoke).
 using System;
 
 namespace UnityEngine
