@@ -443,11 +443,9 @@ namespace GameHost
             store.bagGrid = grids[2];
             store.diamondGrid = grids[3];
 
-            GameObject prompt = Ed.Panel("Prompt", p, false);
-            PremptLerp lerp = prompt.AddComponent<PremptLerp>();
-            lerp.text = Ed.Text("PromptText", prompt.transform);
+            PremptLerp lerp = Prompt(p);
             store.premptLerp = lerp;
-            Btn("PromptClose", prompt.transform, store, "HidPremptLerp");
+            Btn("PromptClose", lerp.transform, store, "HidPremptLerp");
 
             GameObject sure = Ed.Panel("Sure", p, false);
             BuyShop buy = sure.AddComponent<BuyShop>();
@@ -523,10 +521,7 @@ namespace GameHost
             set.growUpGrid = grids[2];
             set.passThroughGrid = grids[3];
 
-            GameObject prompt = Ed.Panel("Prompt", p, false);
-            PremptLerp lerp = prompt.AddComponent<PremptLerp>();
-            lerp.text = Ed.Text("PromptText", prompt.transform);
-            set.premptLerp = lerp;
+            set.premptLerp = Prompt(p);
             Btn("AchievementClose", p, set, "OnClick");
 
             Transform templates = Ed.Obj("Templates", null, false).transform;
@@ -535,6 +530,15 @@ namespace GameHost
             Button open = Btn("OpenAchievements", canvas, panel, "SetActive", "true");
             open.AddCall(set, "StartUpdate");
             open.AddCall(set, "SetAchievement");
+        }
+
+        /// <summary>The prompt "Prompt" (PremptLerp) with its text "PromptText", hidden until it has something to say.</summary>
+        static PremptLerp Prompt(Transform parent)
+        {
+            GameObject prompt = Ed.Panel("Prompt", parent, false);
+            PremptLerp lerp = prompt.AddComponent<PremptLerp>();
+            lerp.text = Ed.Text("PromptText", prompt.transform);
+            return lerp;
         }
 
         /// <summary>One achievement row: AchievementItem with icon, description, progress, reward count and three states (1 doing, 2 claim button, 3 done).</summary>
