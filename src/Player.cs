@@ -410,6 +410,7 @@ public class Player : MonoBehaviour {
         {
             guanka[98].tongguan = true;
             data.gameData.guanka[98].tongguan = true;
+            Save();
             return;
         }
         // Matches on the stored stage ID, not on the index.
@@ -526,6 +527,7 @@ public class Player : MonoBehaviour {
                 //设置经验
                 Roledata[key].Role_exp = Number;
                 data.gameData.roledata[key].Role_exp = Number;
+                Save();
                 break;
             case 7:
                 //属性设置
@@ -537,6 +539,10 @@ public class Player : MonoBehaviour {
         if (type == 4)
         {
             AchievementStatic.instance.Set(AchievementNamespace.AchievementType.UnlockRole, key + 1001);
+        }
+        else if (type == 5)
+        {
+            AchievementStatic.instance.Set(AchievementNamespace.AchievementType.RoleLevel, Roledata[key].Role_lv);
         }
     }
 
@@ -684,6 +690,7 @@ public class Player : MonoBehaviour {
     {
         player_lv += LvNumber;
         data.gameData.player_lv += LvNumber;
+        Save();
         AchievementStatic.instance.Set(AchievementNamespace.AchievementType.PlayerLevel, player_lv);
        
     }
@@ -692,6 +699,7 @@ public class Player : MonoBehaviour {
     {
         player_exp = expNumber;
         data.gameData.player_exp = expNumber;
+        Save();
     }
 
     /// <summary>

@@ -72,6 +72,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHeroLevelUpReportsTheHerosNewLevel()
+        {
+            Start();
+            string s = Run("wait 4.5", "click HeroButton", "click LevelUpButton", "wait 1.1", "show");
+            Assert.Equal("英雄等级达到10级", Value(s, "Text"));
+            Assert.Equal(11, Player.achievementSaveInfo[Row(21)].completeNum);
+            Assert.Equal(2, Player.achievementSaveInfo[Row(21)].isComplete);
+            Assert.Equal(1, Player.achievementSaveInfo[Row(22)].isComplete);
+        }
+
+        [Fact]
         public void AClaimPaysDiamondsOrItems()
         {
             Start();

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -79,6 +80,27 @@ namespace Game.Tests
             Assert.Equal(2, Player.Roledata[0].SkillLV_1);
             // The three starters and the stage's reward, with no second starter set.
             Assert.Equal(4, Player.FingItemNum(500004));
+        }
+
+        [Fact]
+        public void WhatTheFirstBattleEarnsIsSavedWhicheverKillBringsTheLevelUp()
+        {
+            for (int seed = 1; seed <= 6; seed++)
+            {
+                Start(seed);
+                Run("wait 4.5");
+                Run(Steps.ToBattle);
+                Run(Steps.WinFirstBattle);
+                string menu = Run("click XinShouOk", "click BackMain_Button", "wait 0.1", "show");
+                int[] shown = { Player.player_lv, Player.player_exp, Player.Roledata[0].Role_lv, Player.Roledata[0].Role_exp };
+                Assert.Contains("Level: 2\n", menu);
+
+                Start();
+                Assert.Equal(shown, new[] { Player.player_lv, Player.player_exp, Player.Roledata[0].Role_lv, Player.Roledata[0].Role_exp });
+                Assert.Empty(Engine.Errors);
+                Engine.Reset();
+                Directory.Delete(SaveFolder, true);
+            }
         }
     }
 }
