@@ -137,7 +137,7 @@ public class Skill_Button : MonoBehaviour {
 
     }
     /// <summary>
-    /// 技能升级按钮 : index 为技能栏 0-2. 金币够就扣掉显示的升级费用 (等级 × 技能金币) 并升一级, 不够就什么都不变
+    /// 技能升级按钮 : index 为技能栏 0-2. 金币够就扣掉显示的升级费用 (等级 × 技能金币) 并升一级, 不够或已到表中最高等级就什么都不变
     /// </summary>
     public void OnSkillUp(int index)
     {
@@ -145,7 +145,7 @@ public class Skill_Button : MonoBehaviour {
         Player player = Player.GetInstance();
         int playerID = player.player_roleID - 1001;
         int[] skillLv = { player.Roledata[playerID].SkillLV_1, player.Roledata[playerID].SkillLV_2, player.Roledata[playerID].SkillLV_3 };
-        if (player.UseGold(skillLv[index] * GetGold(this.skillID[index])))
+        if (skillLv[index] < GetMaxLV(this.skillID[index]) && player.UseGold(skillLv[index] * GetGold(this.skillID[index])))
         {
             player.SetSkillLv(playerID, index + 1, this.skillID[index]);
             InitSkillDate();
@@ -167,6 +167,18 @@ public class Skill_Button : MonoBehaviour {
             }
         }
         return gold;
+    }
+    private int GetMaxLV(int id)
+    {
+        Player playert = Player.GetInstance();
+        for (int i = 0; i < 15; i++)
+        {
+            if (playert.skilldate[i].ID == id)
+            {
+                return playert.skilldate[i].MaxLV;
+            }
+        }
+        return 0;
     }
     private string GetName(int id)
     {

@@ -281,7 +281,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Seedable random numbers: int Range excludes the upper bound, float Range includes it.</summary>
+    /// <summary>Seedable random numbers: int Range excludes the upper bound, float Range includes it; reversed bounds are swapped.</summary>
     public static class Random
     {
         static System.Random rng = new System.Random();
@@ -290,8 +290,7 @@ namespace UnityEngine
 
         public static int Range(int min, int max)
         {
-            if (max <= min) return min;
-            return rng.Next(min, max);
+            return max < min ? rng.Next(max, min) : rng.Next(min, max);
         }
 
         public static float Range(float min, float max)
