@@ -67,6 +67,7 @@ namespace GameHost
         {
             GameObject go = FindActive(obj);
             if (go == null) return "no active object '" + obj + "'";
+            if (Covered(go)) return "'" + obj + "' is covered";
             if (method == null)
             {
                 Button b = go.GetComponent<Button>();
@@ -80,7 +81,7 @@ namespace GameHost
         }
 
         /// <summary>
-        /// The screen: the scene, the active panels, the active buttons, and every active Text that
+        /// The screen: the scene, the active panels, the active buttons no mask covers, and every active Text that
         /// says something ("object: text"; texts of same-named objects next to each other are
         /// joined by " | ").
         /// </summary>
@@ -98,7 +99,7 @@ namespace GameHost
                 if (go == null || !go.activeInHierarchy) continue;
                 if (go.GetComponent<Panel>() != null) panels.Add(go.name);
                 Button b = go.GetComponent<Button>();
-                if (b != null && b.interactable) buttons.Add(go.name);
+                if (b != null && b.interactable && !Covered(go)) buttons.Add(go.name);
                 foreach (Text t in go.GetComponents<Text>())
                     if (t.enabled && !string.IsNullOrEmpty(t.text)) texts.Add(new KeyValuePair<GameObject, string>(go, t.text));
             }
@@ -185,6 +186,14 @@ namespace GameHost
                 if (--n == 0) return go;
             }
             return null;
+        }
+
+        /// <summary>True while an active mask (Blocker) lies over the object: the object is outside the mask's dialog.</summary>
+        static bool Covered(GameObject go)
+        {
+            foreach (GameObject mask in Engine.AllObjects)
+                if (mask != null && mask.activeInHierarchy && mask.GetComponent<Blocker>() != null && !go.transform.IsChildOf(mask.transform.parent)) return true;
+            return false;
         }
 
         static string Group(List<string> names)

@@ -136,6 +136,7 @@ namespace GameHost
             LibaoPanel panel = Ed.Ui("LibaoPanel", go.transform).AddComponent<LibaoPanel>();
             center.Libaopanel = panel;
             panel.Mask = Ed.Panel("LibaoMask", go.transform, false);
+            panel.Mask.AddComponent<Blocker>();
             panel.LibaoInits = new LibaoInit[14];
             for (int i = 1; i <= 14; i++)
             {
@@ -213,6 +214,7 @@ namespace GameHost
             guide.ISFightScene = fight;
             guide.ShengJiUIl = shengJi;
             guide.Mask = Ed.Panel(name + "Mask", go.transform, false);
+            guide.Mask.AddComponent<Blocker>();
             guide.xinshous = new GameObject[steps];
             for (int i = 0; i < steps; i++)
                 guide.xinshous[i] = Ed.Panel(name + "_" + i, go.transform, false);
@@ -280,7 +282,10 @@ namespace GameHost
             TanChuang openHero = Btn("HeroButton", canvas, null, null).gameObject.AddComponent<TanChuang>();
             openHero._object = heroPanel;
             openHero.GetComponent<Button>().AddCall(openHero, "OnOpenPanel");
-            Btn("HeroClose", heroPanel.transform, openHero, "OnClosePanel");
+            openHero.GetComponent<Button>().AddCall(init, "SetJiaoSeActive", "false");
+            Button heroClose = Btn("HeroClose", heroPanel.transform, openHero, "OnClosePanel");
+            heroClose.AddCall(init, "SetJiaoSe");
+            heroClose.AddCall(init, "InitUI");
 
             GameObject desObj = Ed.Panel("RoleDes", canvas, false);
             RoleDesInit des = desObj.AddComponent<RoleDesInit>();
@@ -296,7 +301,12 @@ namespace GameHost
             step0.AddCall(menuGuide, "xinshou2");
             Btn("XinShouDone", menuGuide.xinshous[1].transform, menuGuide, "Hide", "1");
 
-            BuildLibao(canvas);
+            // A pack's buy (the billing answer comes within the click) and close refresh the top bar.
+            foreach (LibaoInit pack in BuildLibao(canvas).Libaopanel.LibaoInits)
+            {
+                pack.transform.Find("LibaoBuy").GetComponent<Button>().AddCall(init, "InitUI");
+                pack.transform.Find("LibaoClose").GetComponent<Button>().AddCall(init, "InitUI");
+            }
         }
 
         // ------------------------------------------------------------------ stage select
@@ -463,6 +473,7 @@ namespace GameHost
             Button open = Btn("OpenShop", canvas, panel, "SetActive", "true");
             open.AddCall(store, "StartUpdate");
             open.AddCall(store, "SetItemInfo");
+            open.AddCall(open.gameObject, "SetActive", "false");     // the opened panel covers it
 
             BuildLibao(canvas);
         }
@@ -530,6 +541,7 @@ namespace GameHost
             Button open = Btn("OpenAchievements", canvas, panel, "SetActive", "true");
             open.AddCall(set, "StartUpdate");
             open.AddCall(set, "SetAchievement");
+            open.AddCall(open.gameObject, "SetActive", "false");     // the opened panel covers it
         }
 
         /// <summary>The prompt "Prompt" (PremptLerp) with its text "PromptText", hidden until it has something to say.</summary>

@@ -96,6 +96,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void UnderTheGuidesMaskOnlyTheGuidesButtonIsPressed()
+        {
+            Start();
+            Run(Steps.ToBattle);
+            Run(Steps.WinFirstBattle);
+            string s = Run("click BackGuanka_Button", "show");
+            Assert.StartsWith("'BackGuanka_Button' is covered\n", s);
+            Assert.Contains("buttons: XinShouOk\n", s);
+            Assert.Equal("", Run("click XinShouOk", "click BackGuanka_Button", "wait 0.1"));
+            Assert.Equal("GuanKa", Engine.CurrentScene);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
         public void TooWeakAHeroLosesAndTheStageSelectRunsAgain()
         {
             StartStage1();
@@ -164,6 +178,47 @@ namespace Game.Tests
             Assert.Equal(6, Player.data.gameData.roledata[0].SkillLV_3);
         }
 
+        [Fact]
+        public void TheLastStageWonStaysClearedAfterARestart()
+        {
+            Start();
+            Run("wait 4.5");
+            GameData save = Player.data.gameData;
+            for (int i = 0; i < 99; i++) save.guanka[i].suo = true;
+            for (int i = 0; i < 98; i++) save.guanka[i].tongguan = true;
+            save.GuankaID = 99;
+            save.Xinshou = save.Xinshou1 = true;
+            Player.Save();
+            Start();
+            Run("click StartButton", "wait 0.1", "click GuanKa_Current(Clone)", "wait 2.5", "click UI/Image/Button", "wait 0.1");
+            Assert.Equal("test", Engine.CurrentScene);
+            // The stage's monsters outmatch a new hero: each is struck down as it comes. The game
+            // restarts as the boss falls, before the kill's pay saves anything.
+            Harm harm = Hero.GetComponent<Harm>();
+            WaitFor(() =>
+            {
+                foreach (Soldier m in Monsters) harm.SkillAlone(m.gameObject, 1000000, 1000000);
+                return Player.guanka[98].tongguan;
+            }, 60);
+
+            Start();
+            Assert.True(Player.guanka[98].tongguan);
+        }
+
+        [Fact]
+        public void ASkillStopsAtItsTablesMaximumLevel()
+        {
+            OpenStage1();
+            Player.AddGold(100000);
+            const string up = "click Gameui_normal/Beibao/SkillRow1/SkillUpButton";
+            for (int i = 0; i < 9; i++) Run(up);
+            Assert.Equal(10, Player.Roledata[0].SkillLV_1);
+            int gold = Player.gold;
+            Assert.Equal("", Run(up));
+            Assert.Equal(10, Player.Roledata[0].SkillLV_1);
+            Assert.Equal(gold, Player.gold);
+        }
+
         // ------------------------------------------------------------------ the rules
 
         /// <summary>Puts the first monster one unit before the hero, the others out of reach, and rescans the hero's surroundings.</summary>
@@ -196,6 +251,27 @@ namespace Game.Tests
 
             Hero.GetComponent<Harm>().HarmMonster();
             Assert.InRange(1000 - monster.life, min, max - 1);
+        }
+
+        /// <summary>
+        /// A skill gives its bounds as 1.1 and 0.9 × its power (Skill1_2 and the others); the power is
+        /// rolled between them, then ±10%: hits from 0.81 to 1.21 × the power, not only from the top.
+        /// </summary>
+        [Fact]
+        public void ASkillsHitsVaryAroundItsPower()
+        {
+            StartStage1();
+            Player.Roledata[0].data.role_BaoJi = 0;
+            Soldier monster = OneMonsterAtTheHero();
+            List<int> hits = new List<int>();
+            for (int i = 0; i < 40; i++)
+            {
+                monster.life = 100000;
+                Hero.GetComponent<Harm>().Skillround(Hero.transform.position, 1100, 900);
+                hits.Add(100000 - monster.life);
+            }
+            Assert.All(hits, hit => Assert.InRange(hit, 810, 1210));
+            Assert.Contains(hits, hit => hit < 990);
         }
 
         /// <summary>

@@ -122,6 +122,13 @@ namespace UnityEngine
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
+        /// <summary>True for p itself and for any object under it.</summary>
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true;
+            return false;
+        }
+
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, m_Parent)) return;
