@@ -67,7 +67,7 @@ namespace GameHost
         {
             GameObject go = FindActive(obj);
             if (go == null) return "no active object '" + obj + "'";
-            if (Covered(go)) return "'" + obj + "' is covered";
+            if (Covered(go, MaskedDialogs())) return "'" + obj + "' is covered";
             if (method == null)
             {
                 Button b = go.GetComponent<Button>();
@@ -94,12 +94,13 @@ namespace GameHost
             List<string> panels = new List<string>();
             List<string> buttons = new List<string>();
             List<KeyValuePair<GameObject, string>> texts = new List<KeyValuePair<GameObject, string>>();
+            List<Transform> dialogs = MaskedDialogs();
             foreach (GameObject go in Engine.AllObjects)
             {
                 if (go == null || !go.activeInHierarchy) continue;
                 if (go.GetComponent<Panel>() != null) panels.Add(go.name);
                 Button b = go.GetComponent<Button>();
-                if (b != null && b.interactable && !Covered(go)) buttons.Add(go.name);
+                if (b != null && b.interactable && !Covered(go, dialogs)) buttons.Add(go.name);
                 foreach (Text t in go.GetComponents<Text>())
                     if (t.enabled && !string.IsNullOrEmpty(t.text)) texts.Add(new KeyValuePair<GameObject, string>(go, t.text));
             }
@@ -188,11 +189,20 @@ namespace GameHost
             return null;
         }
 
-        /// <summary>True while an active mask (Blocker) lies over the object: the object is outside the mask's dialog.</summary>
-        static bool Covered(GameObject go)
+        /// <summary>The dialogs (parents) of the active masks (Blocker).</summary>
+        static List<Transform> MaskedDialogs()
         {
-            foreach (GameObject mask in Engine.AllObjects)
-                if (mask != null && mask.activeInHierarchy && mask.GetComponent<Blocker>() != null && !go.transform.IsChildOf(mask.transform.parent)) return true;
+            List<Transform> dialogs = new List<Transform>();
+            foreach (GameObject go in Engine.AllObjects)
+                if (go != null && go.activeInHierarchy && go.GetComponent<Blocker>() != null) dialogs.Add(go.transform.parent);
+            return dialogs;
+        }
+
+        /// <summary>True while an active mask lies over the object: the object is outside that mask's dialog.</summary>
+        static bool Covered(GameObject go, List<Transform> dialogs)
+        {
+            foreach (Transform dialog in dialogs)
+                if (!go.transform.IsChildOf(dialog)) return true;
             return false;
         }
 

@@ -82,6 +82,12 @@ namespace Game.Tests
             Assert.Equal(4, Player.FingItemNum(500004));
         }
 
+        /// <summary>The player's level and experience, the first hero's level and experience.</summary>
+        static int[] Earned()
+        {
+            return new[] { Player.player_lv, Player.player_exp, Player.Roledata[0].Role_lv, Player.Roledata[0].Role_exp };
+        }
+
         [Fact]
         public void WhatTheFirstBattleEarnsIsSavedWhicheverKillBringsTheLevelUp()
         {
@@ -92,11 +98,11 @@ namespace Game.Tests
                 Run(Steps.ToBattle);
                 Run(Steps.WinFirstBattle);
                 string menu = Run("click XinShouOk", "click BackMain_Button", "wait 0.1", "show");
-                int[] shown = { Player.player_lv, Player.player_exp, Player.Roledata[0].Role_lv, Player.Roledata[0].Role_exp };
+                int[] shown = Earned();
                 Assert.Contains("Level: 2\n", menu);
 
                 Start();
-                Assert.Equal(shown, new[] { Player.player_lv, Player.player_exp, Player.Roledata[0].Role_lv, Player.Roledata[0].Role_exp });
+                Assert.Equal(shown, Earned());
                 Assert.Empty(Engine.Errors);
                 Engine.Reset();
                 Directory.Delete(SaveFolder, true);
