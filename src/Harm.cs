@@ -30,7 +30,7 @@ public class Harm : MonoBehaviour {
             GameObject m1 = m[i] as GameObject;
             if (m1 == null)
             {
-                return;      //防止副本探索的时候副本没有id==1的怪
+                continue;      //防止副本探索的时候副本没有id==1的怪
             }
             BattleEntity entity = m1.GetComponentInChildren<BattleEntity>();
             if (Vector3.Distance(obj1.transform.position, m1.transform.position) < 5 && entity.life > 0)
@@ -60,8 +60,9 @@ public class Harm : MonoBehaviour {
                 int shanbi1 = UnityEngine.Random.Range(0, 101);
                 if (shanbi1 < shanbi)
                 {
+                    hp = m1.GetComponent<HpSoldier>();
                     hp.SetHarmShanbi();
-                    return;
+                    continue;
                 }
                 #endregion
 
@@ -161,6 +162,7 @@ public class Harm : MonoBehaviour {
         int shanbi1 = UnityEngine.Random.Range(0, 101);
         if (shanbi1 < shanbi)
         {
+            hp = player.GetComponent<HpSoldier>();
             hp.SetHarmShanbi();
             return;
         }
@@ -237,7 +239,7 @@ public class Harm : MonoBehaviour {
             GameObject monster = AOI_arr[i] as GameObject;
             if (monster == null)
             {
-                return;
+                continue;
             }
             // The skill radius is 6, one unit more than a normal attack's 5.
             if (Vector3.Distance(obj.transform.position, monster.transform.position) < 6)

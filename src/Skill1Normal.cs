@@ -57,8 +57,8 @@ public class Skill1Normal : Skill {
             GameObject _player = GetPlayerObject();
             for (int i = 0; i < arrayList.Count; i++) {
                 GameObject _object = arrayList[i] as GameObject ;
-                // Entries are not null-checked here, unlike in Skill5_3.
-                if (Vector3.Distance(_player.transform.position, _object.transform.position) < 10) {
+                // A null entry is skipped, as in Skill5_3.
+                if (_object != null && Vector3.Distance(_player.transform.position, _object.transform.position) < 10) {
                         _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f); 
              
                 }

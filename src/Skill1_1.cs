@@ -119,9 +119,9 @@ public class Skill1_1 : Skill
         }
         for (int i=0;i< list.Count;i++){
             GameObject tt = list[i] as GameObject;
-            // The first null entry ends the knockback for every entry after it.
+            // A null entry is skipped; the entries after it are still pushed.
             if (tt==null) {
-                return;
+                continue;
             }
             float distance = Vector3.Distance(_role.transform.position, tt.transform.position);
             // Only enemies closer than 5 units are pushed, each to its own range marker over 0.2

@@ -71,8 +71,8 @@ public class Skill1_2 : Skill
         for (int i=0;i< list.Count;i++) {
             GameObject _object = list[i] as GameObject;
             // Pulls enemies within 10 units toward the hero's second marker over 2 s. A null entry
-            // here would throw.
-            if (Vector3.Distance(p.transform.position,_object.transform.position)<10) {
+            // is skipped.
+            if (_object != null && Vector3.Distance(p.transform.position,_object.transform.position)<10) {
                 _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f); ;
             }
         }

@@ -54,7 +54,7 @@ public class Skill2Normal : Skill {
             GameObject _player = GetPlayerObject();
             for (int i = 0; i < arrayList.Count; i++) {
                 GameObject _object = arrayList[i] as GameObject;
-                if (Vector3.Distance(_player.transform.position, _object.transform.position) < 10) {
+                if (_object != null && Vector3.Distance(_player.transform.position, _object.transform.position) < 10) {
                     _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f);
 
                 }

@@ -70,8 +70,8 @@ public class Skill2_1 : Skill
         {
             GameObject _object = list[i] as GameObject;
             // Pulls enemies within 10 units toward the hero's second marker over 2 s. A null entry
-            // would throw.
-            if (Vector3.Distance(p.transform.position, _object.transform.position) < 10)
+            // is skipped.
+            if (_object != null && Vector3.Distance(p.transform.position, _object.transform.position) < 10)
             {
                 _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f); ;
             }

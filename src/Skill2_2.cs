@@ -105,9 +105,9 @@ public class Skill2_2 : Skill
         for (int i = 0; i < list.Count; i++)
         {
             GameObject tt = list[i] as GameObject;
-            // The first null entry ends the knockback for all entries after it.
+            // A null entry is skipped; the entries after it are still pushed.
             if (tt == null) {
-                return;
+                continue;
             }
             float distance = Vector3.Distance(_role.transform.position, tt.transform.position);
             // Only enemies within 5 units are pushed, each to its own marker over 0.2 s.

@@ -102,10 +102,10 @@ public class Skill2_3 : Skill
         for (int i = 0; i < list.Count; i++)
         {
             GameObject tt = list[i] as GameObject;
-            // A null entry stops the knockback for every entry after it.
+            // A null entry is skipped; the entries after it are still pushed.
             if (tt == null)
             {
-                return;
+                continue;
             }
             float distance = Vector3.Distance(_role.transform.position, tt.transform.position);
             // Enemies within 5 units are pushed to their own markers over 0.2 s.

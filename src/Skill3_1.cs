@@ -79,9 +79,9 @@ public class Skill3_1 : Skill
         for (int i = 0; i < list.Count; i++)
         {
             GameObject _object = list[i] as GameObject;
-            // Pulls enemies within 10 units toward the second marker over 2 s. A null entry would
-            // throw.
-            if (Vector3.Distance(p.transform.position, _object.transform.position) < 10)
+            // Pulls enemies within 10 units toward the second marker over 2 s. A null entry is
+            // skipped.
+            if (_object != null && Vector3.Distance(p.transform.position, _object.transform.position) < 10)
             {
                 _object.transform.DOMove(testPosition.Gettest1().transform.position, 2f); ;
             }

@@ -96,6 +96,7 @@ public class Skill4Normal : Skill {
         GameObject _player = GetPlayerObject();
         for (int i = 0; i < arrayList.Count; i++) {
             GameObject _object = arrayList[i] as GameObject;
+            if (_object == null) continue;
             Soldier soldier = _object.GetComponent<Soldier>();
             if (soldier.ISInCamera && soldier.life > 0) {
                 Monsters.Add(_object.GetComponent<Soldier>());

@@ -85,9 +85,9 @@ public class Skill5_3 : Skill {
         }
         for (int i = 0; i < list.Count; i++) {
             GameObject _object = list[i]as GameObject;
-            // A null entry ends the whole loop, so enemies after it in the list are not pushed.
+            // A null entry is skipped, so enemies after it in the list are still pushed.
             if (_object == null)
-                return;
+                continue;
             if (Vector3.Distance(mplayer.transform.position, _object.transform.position) < 5) {
                 OnTestPosition p = _object.GetComponent<OnTestPosition>();
                 _object.transform.DOMove(p.Gettest().transform.position, 0.2f).SetEase(DG.Tweening.Ease.OutSine);

@@ -39,9 +39,8 @@ public class Skill_Button : MonoBehaviour {
     }
     public void CloseBeibao()
     {
-        // The target is computed from the world position but applied as a local Y, so the offset
-        // is only exactly 650 when the parent sits at the origin with unit scale.
-        Tweener tweener = image.transform.DOLocalMoveY(image.transform.position.y - 650f, 0.5f);
+        // The panel slides 650 down from where it stands in its parent.
+        Tweener tweener = image.transform.DOLocalMoveY(image.transform.localPosition.y - 650f, 0.5f);
         tweener.SetEase(Ease.Linear);
         tweener.SetUpdate(true);
         tweener.onComplete = delegate ()

@@ -206,6 +206,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSkillPanelClosesBackBelowWhereverItsCanvasStands()
+        {
+            OpenStage1();
+            GameObject.Find("Gameui_normal").transform.position = new Vector3(640, 360, 0);
+            Transform panel = GameObject.Find("Gameui_normal/Beibao").transform;
+            Run("click BeibaoButton", "wait 0.6");
+            Assert.Equal(Vector3.zero, panel.localPosition);
+            Run("click BeibaoClose", "wait 0.6");
+            Assert.Equal(-650f, panel.localPosition.y);
+        }
+
+        [Fact]
         public void ASkillStopsAtItsTablesMaximumLevel()
         {
             OpenStage1();
@@ -251,6 +263,43 @@ namespace Game.Tests
 
             Hero.GetComponent<Harm>().HarmMonster();
             Assert.InRange(1000 - monster.life, min, max - 1);
+        }
+
+        /// <summary>
+        /// The hero's hit and a skill's reach each monster in range on its own: one that dodges shows
+        /// its miss on its own bar and the next is still hit, and one already removed is passed over.
+        /// </summary>
+        [Fact]
+        public void TheHerosHitReachesEachMonsterPastADodgeOrARemovedOne()
+        {
+            StartStage1();
+            Player.Roledata[0].data.role_ShanBi = 0.5f;
+            Hero.GetComponent<Soldier>().Power = 100;
+            List<Soldier> monsters = Monsters;
+            foreach (Soldier m in monsters) m.transform.position = Hero.transform.position + new Vector3(0, 0, 1);
+            Hero.GetComponent<BattleEntityAOI>().Scanning();
+            Harm harm = Hero.GetComponent<Harm>();
+            GameObject bar = monsters[0].GetComponent<HpSoldier>().hp_show;
+            Func<int> misses = () => Array.FindAll(bar.GetComponentsInChildren<Transform>(true), t => t.name == "Shanbi(Clone)").Length;
+            bool nextHit = false;
+            for (int i = 0; i < 20 && !nextHit; i++)
+            {
+                foreach (Soldier m in monsters) m.life = 1000;
+                int before = misses();
+                harm.HarmMonster();
+                if (monsters[0].life == 1000) Assert.Equal(before + 1, misses());
+                nextHit = monsters[0].life == 1000 && monsters[1].life < 1000;
+            }
+            Assert.True(nextHit);
+
+            Player.Roledata[0].data.role_ShanBi = 0;
+            UnityEngine.Object.DestroyImmediate(monsters[0].gameObject);
+            monsters[1].life = 1000;
+            harm.HarmMonster();
+            Assert.True(monsters[1].life < 1000);
+            int life = monsters[1].life;
+            harm.Skillround(Hero.transform.position, 10, 10);
+            Assert.True(monsters[1].life < life);
         }
 
         /// <summary>
