@@ -338,6 +338,9 @@ public class InitGuanKaRole : MonoBehaviour {
 
     private void ActionRanStart()
     {
+        // A new idle chain replaces the one still pending.
+        CancelInvoke("StopAction");
+        CancelInvoke("ActionRanStart");
         // The integer Range excludes 100, so n runs from 0 to 99. Values 51 to 99 pick Daiji1 (49
         // values) and 0 to 50 pick Daiji2 (51 values).
         int n = UnityEngine.Random.Range(0, 100);

@@ -161,6 +161,10 @@ public class InitMain : MonoBehaviour {
 
     public void SetAction()
     {
+        // A new idle chain replaces the one still pending from the hero shown before.
+        CancelInvoke("StopAction1");
+        CancelInvoke("StopAction2");
+        CancelInvoke("SetAction");
         // The integer Range excludes 3, so this returns 1 or 2.
         int randAction = Random.Range(1,3);
         if (randAction == 1)//打哈欠
@@ -174,14 +178,9 @@ public class InitMain : MonoBehaviour {
             Invoke("StopAction2", idie2Time[CurIndex]);
         }
     }
-    /// <summary>
-    /// This picks its Animator from GengHuanID, so GengHuanID must stay within 1001 to 1005.
-    /// </summary>
     private void StopAction1()
     {
-        Player player = Player.GetInstance();
-        int n = player.GengHuanID - 1001;
-        ation2[n].SetBool("Daiji1", false);
+        ation2[CurIndex].SetBool("Daiji1", false);
         // The next idle starts 4 to 7 seconds later, because the integer Range excludes 8.
         int time = Random.Range(4, 8);
         Invoke("SetAction", time);

@@ -135,6 +135,10 @@ public class UpDataWLW : MonoBehaviour {
     }
 
     public void SetAction() {
+        // A new idle chain replaces the one still pending from the hero shown before.
+        CancelInvoke("StopAction1");
+        CancelInvoke("StopAction2");
+        CancelInvoke("SetAction");
         // Integer Range excludes the upper bound, so this yields 1 or 2 with equal odds.
         int RandSet = Random.Range(1, 3);
         if (RandSet == 1)

@@ -80,6 +80,23 @@ namespace Game.Tests
             Assert.Equal("1.00万", Value(Run("show"), "Gold"));
         }
 
+        /// <summary>
+        /// The hero shown idles for its own 3 s: browsing ends the idle of the hero left behind, and
+        /// the stop reaches the hero shown whichever idle it plays.
+        /// (Seed 1 plays the yawn on both heroes.)
+        /// </summary>
+        [Fact]
+        public void TheHeroShownEndsItsOwnIdle()
+        {
+            Start();
+            Run("wait 0.5", "click NextButton");
+            Animator shown = ((InitMain)UnityEngine.Object.FindObjectOfType(typeof(InitMain))).ation2[1];
+            Run("wait 2.8");
+            Assert.True(shown.GetBool("Daiji1") || shown.GetBool("Daiji2"));
+            Run("wait 0.4");
+            Assert.False(shown.GetBool("Daiji1") || shown.GetBool("Daiji2"));
+        }
+
         // ------------------------------------------------------------------ hero panel
 
         [Fact]

@@ -9,6 +9,7 @@ namespace UnityEngine
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
+        public bool GetBool(string name) { bool value; return m_Bools.TryGetValue(name, out value) && value; }
     }
 
     /// <summary>Keeps its play state and simulated time; no particles.</summary>
