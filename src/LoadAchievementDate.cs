@@ -26,9 +26,8 @@ public class LoadAchievementDate : MonoBehaviour
         {
             return string.Empty;
         }
-        // The column limit is checked against the header row only, so a shorter data row can still
-        // throw.
-        if (nCol >= Array[0].Length)
+        // The column limit is checked against the row's own width, so a shorter row reads as empty.
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -65,7 +64,7 @@ public class LoadAchievementDate : MonoBehaviour
 
     public string GetName(int num)
     {
-        return Array[num].ToString();
+        return Array[num][2];
     }
 
     public int GetSize()

@@ -26,7 +26,7 @@ public class LoadShopInfo : MonoBehaviour
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -65,7 +65,7 @@ public class LoadShopInfo : MonoBehaviour
 
     public string GetName(int num)
     {
-        return Array[num].ToString();
+        return Array[num][4];
     }
 
     public int GetSize()

@@ -32,7 +32,7 @@ public abstract class LoadTable : MonoBehaviour
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }

@@ -24,12 +24,12 @@ public class LoadWLWData : MonoBehaviour
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
         // Out-of-range rows or columns return an empty string rather than throwing. The column
-        // limit is checked against the header row's width, so a shorter data row can still throw.
+        // limit is checked against the row's own width, so a shorter row reads as empty too.
         if (Array.Length <= 0 || nRow >= Array.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -64,7 +64,7 @@ public class LoadWLWData : MonoBehaviour
     }
     public string GetName(int num)
     {
-        return Array[num].ToString();
+        return Array[num][0];
     }
 
     public int GetSize()

@@ -28,6 +28,7 @@ namespace Game.Tests
             Assert.False(cell(0, 0).StartsWith("\n"));
             Assert.StartsWith("\n", cell(1, 0));
             Assert.Equal("\n", cell(size - 1, 0));
+            Assert.Equal("", cell(size - 1, 1));
             Assert.Equal("", cell(size, 0));
             int columns = 0;
             while (cell(0, columns) != "") columns++;
