@@ -236,7 +236,7 @@ public class ShopItem : MonoBehaviour
         string result = string.Empty;
         if (num >= 10000)
         {
-            result = num / 10000 + "." + num % 10000 / 100 + "万";
+            result = num / 10000 + "." + (num % 10000 / 100).ToString("00") + "万";
         }
         else
         {

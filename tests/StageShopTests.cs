@@ -86,7 +86,7 @@ namespace Game.Tests
 
             Player.AddZuan(130);
             s = Run("click ShopItem(Clone)", "wait 0.05", "show");
-            Assert.Equal("获得1.0万个金币", Value(s, "PromptText"));
+            Assert.Equal("获得1.00万个金币", Value(s, "PromptText"));
             Assert.Equal("30", Value(s, "Diamond"));
             s = Run("click ShopItem(Clone)#2", "wait 0.05", "show");
             Assert.Equal("获得1个神秘宝箱", Value(s, "PromptText"));
