@@ -22,8 +22,13 @@ public class AudioMange : MonoBehaviour
 
     void Awake()
     {
-        // The last instance to wake replaces the static one, and DontDestroyOnLoad keeps it alive
-        // across scene loads.
+        // The first instance to wake is kept alive across scene loads by DontDestroyOnLoad; the
+        // copy that a later load of its scene brings is removed.
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

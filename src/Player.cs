@@ -861,7 +861,7 @@ public class Player : MonoBehaviour {
         data.gameData.GuankaID = GuankaID;
 
         //role
-        data.gameData.roledata = Roledata;
+        data.gameData.roledata = (RoleData[])Roledata.Clone();
         int key = player_roleID - 1001;
         data.gameData.roledata[key].data = Roledata[key].data;
         data.gameData.roledata[key].Role_exp = Roledata[key].Role_exp;
