@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 4, the battle of stage 1 on a fresh save: the fight by itself, the win and the loss,
+    /// The battle of stage 1 on a fresh save: the fight by itself, the win and the loss,
     /// a skill cast, the skill upgrade, and the damage, death and wave rules the battle rests on.
     /// </summary>
     public class BattleTests : TestGame
@@ -62,7 +62,7 @@ namespace Game.Tests
             return n;
         }
 
-        // ------------------------------------------------------------------ the jobs
+        // ------------------------------------------------------------------ the battle played
 
         [Fact]
         public void Stage1IsFoughtAndWonWithoutInput()
