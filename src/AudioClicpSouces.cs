@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class AudioClicpSouces : MonoBehaviour
 {
-    public static AudioClicpSouces GetIntance
+    public static AudioClicpSouces GetInstance
     {
         get { return instance; }
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AudioMange : MonoBehaviour
 {
-    public static AudioMange GetIntance
+    public static AudioMange GetInstance
     {
         get { return instance; }
     }
@@ -44,7 +44,7 @@ public class AudioMange : MonoBehaviour
     //UIAudioSource音频播放
     public void UIAudioSource1Play(string name)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             // Stopping first restarts the channel even when the same clip is asked for again.
@@ -60,7 +60,7 @@ public class AudioMange : MonoBehaviour
 
     public void UIAudioSource2Play(string name,bool isloop = false)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             UIAudioSources2.Stop();
@@ -76,7 +76,7 @@ public class AudioMange : MonoBehaviour
     }
     public void UIAudioSource3Play(string name, bool isloop = false)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             UIAudioSources3.Stop();
@@ -93,7 +93,7 @@ public class AudioMange : MonoBehaviour
     //PlayerAudioSource音频播放
     public void PlayerAudioSourcePlay(string name, bool isloop = false)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             // A looping clip that is already playing is left running, so repeated calls such as
@@ -139,7 +139,7 @@ public class AudioMange : MonoBehaviour
         }
         else
         {
-            AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+            AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
             if (clip != null)
             {
                 SceneBgmSources.Stop();
@@ -161,7 +161,7 @@ public class AudioMange : MonoBehaviour
 
     public void MonsterSource1Play(string name)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             Monster1Sources.Stop();
@@ -176,7 +176,7 @@ public class AudioMange : MonoBehaviour
 
     public void MonsterSource2Play(string name)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             Monster2Sources.Stop();

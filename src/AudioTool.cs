@@ -21,7 +21,7 @@ public class AudioTool : MonoBehaviour {
     //播放
     public void Play(string name)
     {
-        AudioClip clip = AudioClicpSouces.GetIntance.GetAudioClip(name);
+        AudioClip clip = AudioClicpSouces.GetInstance.GetAudioClip(name);
         if (clip != null)
         {
             audiosoucre.Stop();

@@ -87,7 +87,7 @@ public class BattleManager : MonoBehaviour
     }
     void Start()
     {
-        AudioMange.GetIntance.SceneBgmAudioSourcePlay("Game");
+        AudioMange.GetInstance.SceneBgmAudioSourcePlay("Game");
     }
 
     void SetTeXiao()

@@ -31,6 +31,6 @@ public class BossTishi : MonoBehaviour {
                 sac.RunAI();
             };
         };
-        AudioMange.GetIntance.UIAudioSource1Play("BossShowTishi");
+        AudioMange.GetInstance.UIAudioSource1Play("BossShowTishi");
     }
 }

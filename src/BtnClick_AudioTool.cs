@@ -7,6 +7,6 @@ public class BtnClick_AudioTool : MonoBehaviour {
     {
         // The clip name must match an entry in AudioClicpSouces, otherwise only an error is
         // logged.
-        AudioMange.GetIntance.UIAudioSource1Play("BtnClick_Normal");
+        AudioMange.GetInstance.UIAudioSource1Play("BtnClick_Normal");
     }
 }

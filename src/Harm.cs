@@ -94,7 +94,7 @@ public class Harm : MonoBehaviour {
 
                 entity.life -= trueDamage;
 
-                AudioMange.GetIntance.MonsterSource1Play("Shouji");
+                AudioMange.GetInstance.MonsterSource1Play("Shouji");
 
                 if (entity.life <= 0)
                 {

@@ -287,19 +287,19 @@ public class InitGuanKaRole : MonoBehaviour {
         switch (Player.GetInstance().player_roleID)
         {
             case 1001:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1001Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1001Show", false);
                 break;
             case 1002:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1002Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1002Show", false);
                 break;
             case 1003:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1003Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1003Show", false);
                 break;
             case 1004:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1004Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1004Show", false);
                 break;
             case 1005:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1005Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1005Show", false);
                 break;
             default:
                 break;

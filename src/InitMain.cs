@@ -72,7 +72,7 @@ public class InitMain : MonoBehaviour {
 
         Invoke("MainSceneEffectShow", 5.0f);
 
-        AudioMange.GetIntance.SceneBgmAudioSourcePlay("UI");
+        AudioMange.GetInstance.SceneBgmAudioSourcePlay("UI");
     }
 
     //初始化显示UI数字
@@ -136,19 +136,19 @@ public class InitMain : MonoBehaviour {
         switch (CurIndex)
         {
             case 0:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1001Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1001Show", false);
                 break;
             case 1:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1002Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1002Show", false);
                 break;
             case 2:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1003Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1003Show", false);
                 break;
             case 3:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1004Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1004Show", false);
                 break;
             case 4:
-                AudioMange.GetIntance.PlayerAudioSourcePlay("1005Show", false);
+                AudioMange.GetInstance.PlayerAudioSourcePlay("1005Show", false);
                 break;
             default:
                 break;

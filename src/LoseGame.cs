@@ -56,7 +56,7 @@ public class LoseGame : MonoBehaviour {
 		// Invoke would never fire.
 		Invoke("StopAllAi",2.2f);
 		Gameui.SetActive(false);
-		AudioMange.GetIntance.SceneBgmAudioSourceStop();
+		AudioMange.GetInstance.SceneBgmAudioSourceStop();
 	}
 	
 	private void StopAllAi()
@@ -67,7 +67,7 @@ public class LoseGame : MonoBehaviour {
 	private void UiShow()
 	{
 		//打开UI界面
-		AudioMange.GetIntance.UIAudioSource1Play("Shibai");
+		AudioMange.GetInstance.UIAudioSource1Play("Shibai");
 		GameObject UI = GameObject.Find("UI");
 		GameObject Lose = UI.transform.Find("Lose").gameObject;
 		Lose.SetActive(true);

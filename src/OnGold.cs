@@ -52,7 +52,7 @@ public class OnGold : MonoBehaviour {
 			// from an earlier kill.
 			shengjieffect.SetActive (false);
 			shengjieffect.SetActive (true);
-			AudioMange.GetIntance.UIAudioSource1Play ("PlayerLV");
+			AudioMange.GetInstance.UIAudioSource1Play ("PlayerLV");
 			roleObj.GetComponent <OnTestPosition>().OnUpLv();
 
 			//主角升级时加满血
@@ -62,7 +62,7 @@ public class OnGold : MonoBehaviour {
 			HpSoldier playerHpSoldier = Player.GetComponent<HpSoldier>();
 			playerHpSoldier.SetHpScale ();
 
-			AudioMange.GetIntance.PlayerAudioSourcePlay("JueSeLevelUP", false);
+			AudioMange.GetInstance.PlayerAudioSourcePlay("JueSeLevelUP", false);
 		}
 			
 		//获得金币
@@ -86,7 +86,7 @@ public class OnGold : MonoBehaviour {
 			// level per call.
 			shengjiPanel.transform.Find("Min").gameObject.GetComponent<Text>().text =  (playerinfo.player_lv -1).ToString();
 			shengjiPanel.transform.Find("Max").gameObject.GetComponent<Text>().text = playerinfo.player_lv.ToString();
-			AudioMange.GetIntance.UIAudioSource1Play("PlayerLV");
+			AudioMange.GetInstance.UIAudioSource1Play("PlayerLV");
 			Invoke("CloseShengji",2.0f);
 		}
 

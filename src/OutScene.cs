@@ -8,7 +8,7 @@ public class OutScene : MonoBehaviour {
     //跳转场景
 	public void OutScenes()
     {
-        AudioMange.GetIntance.UIAudioSource1Play("GameStart");
+        AudioMange.GetInstance.UIAudioSource1Play("GameStart");
         // Loads the scene named in the Inspector. SetLoading only stores LoadingName and does not
         // load anything.
         Application.LoadLevel(name);

@@ -286,7 +286,7 @@ public class Player : MonoBehaviour {
         ISFristLevelUp = data.gameData.ISFristLevelUp;
         // Called after AudioOpen and AudioVolume are read so the volume change uses the loaded
         // values.
-        AudioMange.GetIntance.AudioSoucesVolumeChange();
+        AudioMange.GetInstance.AudioSoucesVolumeChange();
 
         // Runs at 4 seconds, after InitItem at 0.5 seconds, so the starter items are added to a
         // backpack that is already loaded.

@@ -133,19 +133,19 @@ public class Skill1Normal : Skill {
     void MusicPlay() {
         switch (Player.GetInstance().player_roleID) {
             case 1001:
-                AudioMange.GetIntance.UIAudioSource2Play("skill1_1",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill1_1",false);
                 break;
             case 1002:
-                AudioMange.GetIntance.UIAudioSource2Play("skill2_1", false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill2_1", false);
                 break;
             case 1003:
-                AudioMange.GetIntance.UIAudioSource2Play("skill3_1",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill3_1",false);
                 break;
             case 1004:
-                AudioMange.GetIntance.UIAudioSource2Play("skill4_1",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill4_1",false);
                 break;
             case 1005:
-                AudioMange.GetIntance.UIAudioSource2Play("skill5_1",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill5_1",false);
                 break;
         }
     }

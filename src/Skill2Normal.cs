@@ -128,19 +128,19 @@ public class Skill2Normal : Skill {
     void MusicPlay() {
         switch (Player.GetInstance().player_roleID) {
             case 1001:
-                AudioMange.GetIntance.UIAudioSource2Play("skill1_2",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill1_2",false);
                 break;
             case 1002:
-                AudioMange.GetIntance.UIAudioSource2Play("skill2_2",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill2_2",false);
                 break;
             case 1003:
-                AudioMange.GetIntance.UIAudioSource2Play("skill3_2",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill3_2",false);
                 break;
             case 1004:
-                AudioMange.GetIntance.UIAudioSource2Play("skill4_2",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill4_2",false);
                 break;
             case 1005:
-                AudioMange.GetIntance.UIAudioSource2Play("skill5_2",false);
+                AudioMange.GetInstance.UIAudioSource2Play("skill5_2",false);
                 break;
         }
     }

@@ -221,33 +221,33 @@ public class Skill3Normal : Skill {
         switch (Player.GetInstance().player_roleID) {
             case 1001:
                 if (ISUI2)
-                    AudioMange.GetIntance.UIAudioSource2Play("skill1_3",false);
+                    AudioMange.GetInstance.UIAudioSource2Play("skill1_3",false);
                 else
-                    AudioMange.GetIntance.UIAudioSource3Play("skill1_3", false);
+                    AudioMange.GetInstance.UIAudioSource3Play("skill1_3", false);
                 break;
             case 1002:
                 if (ISUI2)
-                    AudioMange.GetIntance.UIAudioSource2Play("skill2_3",false);
+                    AudioMange.GetInstance.UIAudioSource2Play("skill2_3",false);
                 else
-                    AudioMange.GetIntance.UIAudioSource3Play("skill2_3",false);
+                    AudioMange.GetInstance.UIAudioSource3Play("skill2_3",false);
                 break;
             case 1003:
                 if (ISUI2)
-                    AudioMange.GetIntance.UIAudioSource2Play("skill3_3",false);
+                    AudioMange.GetInstance.UIAudioSource2Play("skill3_3",false);
                 else
-                    AudioMange.GetIntance.UIAudioSource3Play("skill3_3",false);
+                    AudioMange.GetInstance.UIAudioSource3Play("skill3_3",false);
                 break;
             case 1004:
                 if (ISUI2)
-                    AudioMange.GetIntance.UIAudioSource2Play("skill4_3",false);
+                    AudioMange.GetInstance.UIAudioSource2Play("skill4_3",false);
                 else
-                    AudioMange.GetIntance.UIAudioSource3Play("skill4_3",false);
+                    AudioMange.GetInstance.UIAudioSource3Play("skill4_3",false);
                 break;
             case 1005:
                 if (ISUI2)
-                    AudioMange.GetIntance.UIAudioSource2Play("skill5_3",false);
+                    AudioMange.GetInstance.UIAudioSource2Play("skill5_3",false);
                 else
-                    AudioMange.GetIntance.UIAudioSource3Play("skill5_3",false);
+                    AudioMange.GetInstance.UIAudioSource3Play("skill5_3",false);
                 break;
         }
     }

@@ -197,6 +197,6 @@ public class Skill4Normal : Skill {
         }
     }
     void MusicPlay() {
-        AudioMange.GetIntance.UIAudioSource2Play("Skill4",false);
+        AudioMange.GetInstance.UIAudioSource2Play("Skill4",false);
     }
 }

@@ -121,9 +121,9 @@ public class WinGame : MonoBehaviour {
 			win.transform.Find("GameObject/Item3").gameObject.SetActive(false);
 		}
 
-		AudioMange.GetIntance.UIAudioSource2Play("Shengli",false);
+		AudioMange.GetInstance.UIAudioSource2Play("Shengli",false);
 		
-		AudioMange.GetIntance.SceneBgmAudioSourceStop();
+		AudioMange.GetInstance.SceneBgmAudioSourceStop();
 		
 		//存储成就数据
 		AchievementStatic.instance.Set( AchievementNamespace.AchievementType.Checkpoint,

@@ -5,7 +5,7 @@ namespace Game.Tests
 {
     public class SoundTests : TestGame
     {
-        static AudioMange Sound { get { return AudioMange.GetIntance; } }
+        static AudioMange Sound { get { return AudioMange.GetInstance; } }
 
         static AudioSource[] Channels()
         {
