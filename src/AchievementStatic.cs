@@ -81,25 +81,25 @@ public class AchievementStatic : MonoBehaviour
     //这个是10秒保存一次，判断是否有成就没有保存。
     void Save()
     {
-        player.AchieventDataSave();
+        player.AchievementDataSave();
     }
     //这个初始化时间是加载到相应的场景中都会执行
     void InitTime()
     {
         //判断数据是否已经读取成功
-        if (player.CurDay_Net != 0 && player.CurMouth_Net != 0 && player.CurYear_Net != 0)
+        if (player.CurDay_Net != 0 && player.CurMonth_Net != 0 && player.CurYear_Net != 0)
         {
             // A change of month resets the login-day data before the new day is counted.
-            if (player.oldTime_month != player.CurMouth_Net)
+            if (player.oldTime_month != player.CurMonth_Net)
             {
                 player.UpdateAchievementDateLoginDays();
             }
             //判断时间是否更新
             if (player.CurYear_Net != player.oldTime_year
-                || player.CurMouth_Net != player.oldTime_month
+                || player.CurMonth_Net != player.oldTime_month
                 //年月日相同 是否 已经更改 因为更改数据是在 刚刚进来的那一下
                 || ((player.CurYear_Net == player.oldTime_year
-                && player.CurMouth_Net == player.oldTime_month
+                && player.CurMonth_Net == player.oldTime_month
                 && player.oldTime_day != player.CurDay_Net)))
             {
                 player.UpdataTime();

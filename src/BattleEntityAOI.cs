@@ -20,9 +20,9 @@ public class BattleEntityAOI : MonoBehaviour
     //怪物视野距离
     public float radius = 20f;
     
-    public Transform NavDiantacnetemp;
+    public Transform NavDistanceTemp;
 
-    private List<Soldier>  aoiList_Solider = new List<Soldier>();
+    private List<Soldier>  aoiList_Soldier = new List<Soldier>();
 
     void Start()
     {
@@ -43,7 +43,7 @@ public class BattleEntityAOI : MonoBehaviour
 
         // 1.  获得 有效干掉 列表 ....
         aoiList.Clear();
-        aoiList_Solider.Clear();
+        aoiList_Soldier.Clear();
 
         ArrayList enemies = BattleManager.GetInstance().getEnemies(ent);
         for (int i = 0; i < enemies.Count; i++)
@@ -61,14 +61,14 @@ public class BattleEntityAOI : MonoBehaviour
     public void AddEntity(object obj)
     {
         aoiList.Add(obj);
-        // aoiList_Solider is kept in step with aoiList and holds a Soldier for each entry.
-        aoiList_Solider.Add( (obj as GameObject).GetComponent<Soldier>());
+        // aoiList_Soldier is kept in step with aoiList and holds a Soldier for each entry.
+        aoiList_Soldier.Add( (obj as GameObject).GetComponent<Soldier>());
     }
 
     //删除实体
     public void RemoveEntity(object obj)
     {
-        aoiList_Solider.Remove((obj as GameObject).GetComponent<Soldier>());
+        aoiList_Soldier.Remove((obj as GameObject).GetComponent<Soldier>());
         aoiList.Remove(obj);
     }
 
@@ -98,9 +98,9 @@ public class BattleEntityAOI : MonoBehaviour
         return aoiList;
     }
 
-    public List<Soldier> GetAOIList_Solider()
+    public List<Soldier> GetAOIList_Soldier()
     {
-        return aoiList_Solider;
+        return aoiList_Soldier;
     }    
 
     #region properties

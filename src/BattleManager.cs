@@ -27,7 +27,7 @@ public class BattleManager : MonoBehaviour
     static int _factor = 9;                                  // 九宫格纵向/横向格子数
     public int BuffNumUse;                                  //使用Buff的编号
 
-    public DateTime StartTimrSpan;                          //游戏开始时间
+    public DateTime StartTime;                          //游戏开始时间
     public int MonsterKillNum;                              //杀敌数
     public bool ISCameraLookat_Win;                         // 胜利时视角拉进怪物
 
@@ -83,7 +83,7 @@ public class BattleManager : MonoBehaviour
             xinshou.SetActive(true);
         }
         Debug.Log("BattleManager started!");
-        StartTimrSpan = DateTime.Now;
+        StartTime = DateTime.Now;
     }
     void Start()
     {

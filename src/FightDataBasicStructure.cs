@@ -98,5 +98,5 @@ public struct GuankaDiaoluo
     public int jiangli3;
     public int jiangli3Num;
     public int monsterD;
-    public int BoosD;
+    public int BossD;
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public struct LibaoData
 {
     public string id;
-    public string prics;
+    public string price;
     public string item1id;
     public int item1num;
     public string item2id;

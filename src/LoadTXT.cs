@@ -65,7 +65,7 @@ public class LoadTXT : MonoBehaviour
             // Only this table strips the leading newline from its id; the other tables parse ids
             // with int.Parse, which tolerates surrounding whitespace, so they don't need it.
             newlibao.id = libapdata.GetDataByRowAndCol(i, 0).Replace("\n",string.Empty);
-            newlibao.prics = libapdata.GetDataByRowAndCol(i, 2);
+            newlibao.price = libapdata.GetDataByRowAndCol(i, 2);
             newlibao.item1id = libapdata.GetDataByRowAndCol(i, 4);
             newlibao.item1num = int.Parse(libapdata.GetDataByRowAndCol(i, 5));
             newlibao.item2id = libapdata.GetDataByRowAndCol(i, 6);
@@ -101,7 +101,7 @@ public class LoadTXT : MonoBehaviour
             string guan_monster = guanka.GetDataByRowAndCol(i, 8);
             int monsterD = int.Parse(guan_monster);
             string guan_bosss = guanka.GetDataByRowAndCol(i, 9);
-            int BoosD = int.Parse(guan_bosss);
+            int BossD = int.Parse(guan_bosss);
             int index = i - 1;
             player.guankadate[index].id = id;
             player.guankadate[index].guankaName = guan_name;
@@ -112,7 +112,7 @@ public class LoadTXT : MonoBehaviour
             player.guankadate[index].jiangli3 = jiangli3;
             player.guankadate[index].jiangli3Num = jiangli3Num;
             player.guankadate[index].monsterD = monsterD;
-            player.guankadate[index].BoosD = BoosD;
+            player.guankadate[index].BossD = BossD;
         }
     }
     // BUFF表格(new)
@@ -590,7 +590,7 @@ public class LoadTXT : MonoBehaviour
             // 道具id
             player.shopDate[i - 1].itemId = shopInfo.GetDataByRowAndCol(i, 3);
             // 道具名字
-            player.shopDate[i - 1].itmeName = shopInfo.GetDataByRowAndCol(i, 4);
+            player.shopDate[i - 1].itemName = shopInfo.GetDataByRowAndCol(i, 4);
             // 道具个数
             player.shopDate[i - 1].num = int.Parse(shopInfo.GetDataByRowAndCol(i, 5));
             // 价格

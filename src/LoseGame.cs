@@ -6,7 +6,7 @@ using System;
 public class LoseGame : MonoBehaviour {
 
 	/// <summary>
-	/// Read from this object's AOI in OnLoseGmae; its list holds the enemies that are stopped.
+	/// Read from this object's AOI in OnLoseGame; its list holds the enemies that are stopped.
 	/// </summary>
 	private BattleEntityAOI aoi;
 	private SoldierAI_Controller controller;
@@ -17,7 +17,7 @@ public class LoseGame : MonoBehaviour {
 		Gameui = GameObject.Find("Gameui_normal");
 	}
 	
-	public void OnLoseGmae()
+	public void OnLoseGame()
 	{
 		//停止玩家与敌人继续游戏
 
@@ -71,9 +71,9 @@ public class LoseGame : MonoBehaviour {
 		GameObject UI = GameObject.Find("UI");
 		GameObject Lose = UI.transform.Find("Lose").gameObject;
 		Lose.SetActive(true);
-		Player.GetInstance().AchieventDataSave();
+		Player.GetInstance().AchievementDataSave();
 		Lose.transform.Find("MonsterKillNum").GetComponent<Text>().text = BattleManager.GetInstance().MonsterKillNum.ToString();
-		TimeSpan abc = DateTime.Now - BattleManager.GetInstance().StartTimrSpan;
+		TimeSpan abc = DateTime.Now - BattleManager.GetInstance().StartTime;
 		// Whole seconds split into minutes and the remainder: 135 s shows as 2分15秒.
 		Lose.transform.Find("Time").GetComponent<Text>().text = ((int)abc.TotalSeconds/60) + "分" + ((int)abc.TotalSeconds%60) + "秒";
 	}

@@ -92,7 +92,7 @@ public class Player : MonoBehaviour {
     public bool isBattle;
     public BuffTxT[] buff = new BuffTxT[43];
     public int oldTime_day, oldTime_month, oldTime_year;
-    public int CurDay_Net, CurMouth_Net, CurYear_Net;
+    public int CurDay_Net, CurMonth_Net, CurYear_Net;
     /// <summary>
     /// 游戏内物品数据
     /// </summary>
@@ -273,7 +273,7 @@ public class Player : MonoBehaviour {
         oldTime_year = data.gameData.oldTime_year;
         //没有网络时间，取本机的今天
         CurDay_Net = DateTime.Now.Day;
-        CurMouth_Net = DateTime.Now.Month;
+        CurMonth_Net = DateTime.Now.Month;
         CurYear_Net = DateTime.Now.Year;
 
         Invoke("SetOnlineTimeLength", 60);
@@ -1078,7 +1078,7 @@ public class Player : MonoBehaviour {
     }
 
     //寻找拥有该id物品的数量
-    public int FingItemNum(int itemId)
+    public int FindItemNum(int itemId)
     {
         for(int i = 0; i < itemID.Length; i ++)
         {
@@ -1145,7 +1145,7 @@ public class Player : MonoBehaviour {
         {
             achievementSaveInfo[i].isComplete = 2;
             // The count is mirrored to the save here, but the 2 state stays in memory until
-            // AchieventDataSave runs.
+            // AchievementDataSave runs.
             isComplete = true;
         }
         if (isComplete)
@@ -1158,7 +1158,7 @@ public class Player : MonoBehaviour {
     /// <summary>
     /// 存储成就对象数据
     /// </summary>
-    public void AchieventDataSave()
+    public void AchievementDataSave()
     {
         data.Load();
         for(int i = 0; i < achievementSaveInfo.Length; i ++)
@@ -1218,7 +1218,7 @@ public class Player : MonoBehaviour {
     public bool GetGold(int i, int num)
     {
         bool isComplete = false;
-        // Adds the gold amount to the progress in memory only; AchieventDataSave writes it out.
+        // Adds the gold amount to the progress in memory only; AchievementDataSave writes it out.
         achievementSaveInfo[i].completeNum += num;
         if (achievementSaveInfo[i].completeNum >= achievementDate[i].number && achievementSaveInfo[i].isComplete == 1)
         {
@@ -1239,7 +1239,7 @@ public class Player : MonoBehaviour {
     {
         data.Load();
         oldTime_day = CurDay_Net;
-        oldTime_month = CurMouth_Net;
+        oldTime_month = CurMonth_Net;
         oldTime_year = CurYear_Net;
         data.gameData.oldTime_day = oldTime_day;
         data.gameData.oldTime_month = oldTime_month;

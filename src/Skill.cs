@@ -29,7 +29,7 @@ public class Skill : MonoBehaviour {
     public int hureNum;//伤害个数
     public float huerTime;//伤害持续时间
     public int MinPower;//最小伤害
-    public int Maxower;//最大伤害
+    public int MaxPower;//最大伤害
     void Awake() {
      
     }

@@ -83,14 +83,14 @@ public class Skill1Normal : Skill {
     }
 
     /// <summary>
-    /// Uses skill coefficient 1. With atk 200: MinPower 220, Maxower 180.
+    /// Uses skill coefficient 1. With atk 200: MinPower 220, MaxPower 180.
     /// </summary>
     void SetPower() {
         Player p = Player.GetInstance();
         int roleIndex = p.player_roleID - 1001;
         int atk = (int)(p.Roledata[roleIndex].data.role_Atk * p.Roledata[roleIndex].data.role_SkillXishu_1);
         MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MaxPower = (int)(atk * 0.9f);
     }
     /// <summary>
     /// Deals hureNum hits in total, huerTime apart, then resets the counter for the next cast.
@@ -99,12 +99,12 @@ public class Skill1Normal : Skill {
         number++;
         if (number >= hureNum) {
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;return;
         }
         
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             Invoke("Sethure", huerTime);
     }
     /// <summary>

@@ -97,10 +97,10 @@ public class Skill1_2 : Skill
         int index = role_Player.player_roleID - 1001;
         int role_at = (int)(role_Player.Roledata[index].data.role_Atk * role_Player.Roledata[index].data.role_SkillXishu_1);
        
-        // Example: with Atk 200 and coefficient 1.2, role_at is 240, MinPower is 264 and Maxower
+        // Example: with Atk 200 and coefficient 1.2, role_at is 240, MinPower is 264 and MaxPower
         // is 216.
         MinPower = (int)(role_at * 1.1f);
-        Maxower = (int)(role_at * 0.9f);
+        MaxPower = (int)(role_at * 0.9f);
     }
     /// <summary>
     /// 设置技能伤害
@@ -113,13 +113,13 @@ public class Skill1_2 : Skill
         {
             SetPower();
             
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;
             return;
         }
         SetPower();
 
-        harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+        harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
         Invoke("Sethure", huerTime);
     }
     /// <summary>

@@ -183,7 +183,7 @@ public class Skill1_3 : Skill
         int role_at = (int)(role_Player.Roledata[index].data.role_Atk * role_Player.Roledata[index].data.role_SkillXishu_3);
 
         MinPower = (int)(role_at * 1.1f);
-        Maxower = (int)(role_at * 0.9f);
+        MaxPower = (int)(role_at * 0.9f);
     }
     /// <summary>
     /// 移动玩家
@@ -216,7 +216,7 @@ public class Skill1_3 : Skill
         SetPower();
 
         GetPlayerObject().transform.DOMove(temp, 0.1f);
-        harm.SkillAlone(gameobject, MinPower, Maxower);
+        harm.SkillAlone(gameobject, MinPower, MaxPower);
         texiao.SetSkill3(true);
         Invoke("Moveplayer", 0.2f);
     }

@@ -76,14 +76,14 @@ public class Skill2Normal : Skill {
     }
 
     /// <summary>
-    /// Uses skill coefficient 2; MinPower is 1.1× and Maxower 0.9× the scaled attack.
+    /// Uses skill coefficient 2; MinPower is 1.1× and MaxPower 0.9× the scaled attack.
     /// </summary>
     void SetPower() {
         Player p = Player.GetInstance();
         int roleIndex = p.player_roleID - 1001;
         int atk = (int)(p.Roledata[roleIndex].data.role_Atk * p.Roledata[roleIndex].data.role_SkillXishu_2);
         MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MaxPower = (int)(atk * 0.9f);
     }
     /// <summary>
     /// Counts hits up to hureNum; every hit, including the last, calls Skillround.
@@ -92,12 +92,12 @@ public class Skill2Normal : Skill {
         number++;
         if (number >= hureNum) {
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;return;
         }
         
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             Invoke("Sethure", huerTime);
     }
 

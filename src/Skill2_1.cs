@@ -96,10 +96,10 @@ public class Skill2_1 : Skill
         int index = role_Player.player_roleID - 1001;
         int role_at = (int)(role_Player.Roledata[index].data.role_Atk * role_Player.Roledata[index].data.role_SkillXishu_1);
 
-        // Example: with Atk 80 and coefficient 2, role_at is 160, MinPower is 176 and Maxower is
+        // Example: with Atk 80 and coefficient 2, role_at is 160, MinPower is 176 and MaxPower is
         // 144.
         MinPower = (int)(role_at * 1.1f);
-        Maxower = (int)(role_at * 0.9f);
+        MaxPower = (int)(role_at * 0.9f);
     }
 
     /// <summary>
@@ -113,12 +113,12 @@ public class Skill2_1 : Skill
         if (number >= hureNum)
         {
             SetPower();          
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;
             return;
         }
         SetPower();
-        harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+        harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
         Invoke("Sethure", huerTime);
     }
     /// <summary>

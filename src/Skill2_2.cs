@@ -136,10 +136,10 @@ public class Skill2_2 : Skill
         int index = role_Player.player_roleID - 1001;
         int role_at = (int)(role_Player.Roledata[index].data.role_Atk * role_Player.Roledata[index].data.role_SkillXishu_2);
 
-        // Example: with Atk 100 and coefficient 1.5, role_at is 150, MinPower is 165 and Maxower
+        // Example: with Atk 100 and coefficient 1.5, role_at is 150, MinPower is 165 and MaxPower
         // is 135.
         MinPower = (int)(role_at * 1.1f);
-        Maxower = (int)(role_at * 0.9f);
+        MaxPower = (int)(role_at * 0.9f);
     }
     /// <summary>
     /// 设置技能伤害
@@ -151,12 +151,12 @@ public class Skill2_2 : Skill
         if (number >= hureNum)
         {
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;
             return;
         }
         SetPower();
-        harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+        harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
         Invoke("Sethure", huerTime);
     }
     /// <summary>

@@ -133,10 +133,10 @@ public class Skill2_3 : Skill
         int index = role_Player.player_roleID - 1001;
         int role_at = (int)(role_Player.Roledata[index].data.role_Atk * role_Player.Roledata[index].data.role_SkillXishu_3);
 
-        // Example: with Atk 100 and coefficient 3, role_at is 300, MinPower is 330 and Maxower is
+        // Example: with Atk 100 and coefficient 3, role_at is 300, MinPower is 330 and MaxPower is
         // 270.
         MinPower = (int)(role_at * 1.1f);
-        Maxower = (int)(role_at * 0.9f);
+        MaxPower = (int)(role_at * 0.9f);
     }
     /// <summary>
     /// 设置技能伤害
@@ -148,12 +148,12 @@ public class Skill2_3 : Skill
         if (number >= hureNum)
         {
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;
             return;
         }
         SetPower();
-        harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+        harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
         Invoke("Sethure", huerTime);
     }
     /// <summary>

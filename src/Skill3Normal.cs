@@ -158,7 +158,7 @@ public class Skill3Normal : Skill {
         int roleIndex = p.player_roleID - 1001;
         int atk = (int)(p.Roledata[roleIndex].data.role_Atk * p.Roledata[roleIndex].data.role_SkillXishu_3);
         MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MaxPower = (int)(atk * 0.9f);
     }
     /// <summary>
     /// Runs every 0.2 s: each step moves the player in 0.1 s and hits one target. After five steps
@@ -183,7 +183,7 @@ public class Skill3Normal : Skill {
         skillMoveNumber++;
         SetPower();
         (GetPlayerObject().transform as Transform).DOMove(movePos, 0.1f);
-        harm.SkillAlone(obj, MinPower, Maxower);
+        harm.SkillAlone(obj, MinPower, MaxPower);
         texiao.SetSkill3(true);
         Invoke("Moveplayer", 0.2f);
         MusicPlay();

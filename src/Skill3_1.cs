@@ -108,10 +108,10 @@ public class Skill3_1 : Skill
         int index = role_Player.player_roleID - 1001;
         int role_at = (int)(role_Player.Roledata[index].data.role_Atk * role_Player.Roledata[index].data.role_SkillXishu_1);
        
-        // Example: with Atk 50 and coefficient 2, role_at is 100, MinPower is 110 and Maxower is
+        // Example: with Atk 50 and coefficient 2, role_at is 100, MinPower is 110 and MaxPower is
         // 90.
         MinPower = (int)(role_at * 1.1f);
-        Maxower = (int)(role_at * 0.9f);
+        MaxPower = (int)(role_at * 0.9f);
     }
     /// <summary>
     /// 设置技能伤害
@@ -125,14 +125,14 @@ public class Skill3_1 : Skill
         {
             SetPower();
             
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;
             return;
         }
         SetPower();
      
 
-        harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+        harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
         Invoke("Sethure", huerTime);
     }
     /// <summary>

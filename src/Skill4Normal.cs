@@ -124,7 +124,7 @@ public class Skill4Normal : Skill {
         int roleIndex = p.player_roleID - 1001;
         int atk = (int)(p.Roledata[roleIndex].data.role_Atk * 2f);
         MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MaxPower = (int)(atk * 0.9f);
     }
     void Sethure() {
         Player p = Player.GetInstance();
@@ -135,11 +135,11 @@ public class Skill4Normal : Skill {
                 if(p.buff_ZhengGong != 0) {
                     float buffzg = p.buff_ZhengGong * MinPower;
                     MinPower += (int)buffzg;
-                    float buffzg1 = p.buff_ZhengGong * Maxower;
-                    Maxower += (int)buffzg1;
+                    float buffzg1 = p.buff_ZhengGong * MaxPower;
+                    MaxPower += (int)buffzg1;
                 }
                 // Random.Range with ints excludes the max, and here min exceeds max.
-                int hurt = Random.Range(MinPower, Maxower);
+                int hurt = Random.Range(MinPower, MaxPower);
                 int roleIndex = p.player_roleID - 1001;
                 float basejilv = p.wlwdata[p.player_lv - 1].role_BaoJi * p.Roledata[roleIndex].data.role_BaoJi;
                 // The crit chance is the product of the level and role crit values, as a

@@ -101,7 +101,7 @@ public class Skill5_3 : Skill {
     }
 
     /// <summary>
-    /// roleIndex assumes role IDs start at 1001. MinPower comes out larger than Maxower; e.g. atk
+    /// roleIndex assumes role IDs start at 1001. MinPower comes out larger than MaxPower; e.g. atk
     /// 100 gives 110 and 90.
     /// </summary>
     void SetPower() {
@@ -109,7 +109,7 @@ public class Skill5_3 : Skill {
         int roleIndex = p.player_roleID - 1001;
         int atk = (int)(p.Roledata[roleIndex].data.role_Atk * p.Roledata[roleIndex].data.role_SkillXishu_3);
         MinPower = (int)(atk * 1.1f);
-        Maxower = (int)(atk * 0.9f);
+        MaxPower = (int)(atk * 0.9f);
     }
     /// <summary>
     /// Hits hureNum times, huerTime apart: the first call comes from StartSkill and each later call
@@ -119,13 +119,13 @@ public class Skill5_3 : Skill {
         number++;
         if (number >= hureNum) {
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             number = 0;
             return;
         }
         
             SetPower();
-            harm.Skillround(testPosition.Gettest().transform.position, MinPower, Maxower);
+            harm.Skillround(testPosition.Gettest().transform.position, MinPower, MaxPower);
             Invoke("Sethure", huerTime);
             DouDong();
     }

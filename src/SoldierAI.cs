@@ -132,13 +132,13 @@ public abstract class SoldierAI : MonoBehaviour
     //判断怪物是否可以变换距离
     protected bool CanChangeDistance()
     {
-        for(int i=0;i< aoi.GetAOIList_Solider().Count;i++)
+        for(int i=0;i< aoi.GetAOIList_Soldier().Count;i++)
         {
-            if(aoi.GetAOIList_Solider()[i].ISInCamera)
+            if(aoi.GetAOIList_Soldier()[i].ISInCamera)
             {
                 // Stores the first enemy in the AOI that is in camera view, in list order, as the
                 // move target.
-                aoi.NavDiantacnetemp = aoi.GetAOIList_Solider()[i].transform;
+                aoi.NavDistanceTemp = aoi.GetAOIList_Soldier()[i].transform;
                 return true;
             }
         }

@@ -40,7 +40,7 @@ public class SoldierAI_Chase : SoldierAI
         {
             //怪物只在主角出现在镜头里时才移动
             nav.Resume();
-            nav.SetDestination(aoi.NavDiantacnetemp.position);
+            nav.SetDestination(aoi.NavDistanceTemp.position);
         }
         else
         {

@@ -135,10 +135,10 @@ public class WinGame : MonoBehaviour {
 		}
 		
 		// 玩家存储数据
-		Player.GetInstance().AchieventDataSave();
+		Player.GetInstance().AchievementDataSave();
 		
 		win.transform.Find ("GameObject/MonsterKillNum").GetComponent<Text> ().text = BattleManager.GetInstance ().MonsterKillNum.ToString ();
-		TimeSpan abc = DateTime.Now - BattleManager.GetInstance ().StartTimrSpan;
+		TimeSpan abc = DateTime.Now - BattleManager.GetInstance ().StartTime;
 		win.transform.Find ("GameObject/Time").GetComponent<Text> ().text = ((int)abc.TotalSeconds/60) + "分" + ((int)abc.TotalSeconds%60) + "秒";
 		
 		Winui = win.transform.Find("GameObject").gameObject;

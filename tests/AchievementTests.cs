@@ -89,7 +89,7 @@ namespace Game.Tests
             Run("wait 4.5");
             AchievementStatic.instance.Set(AchievementType.UnlockRole, 1002);
             AchievementStatic.instance.Set(AchievementType.SingleBattleItemUseNum, 1);
-            int potions = Player.FingItemNum(500004);
+            int potions = Player.FindItemNum(500004);
 
             string s = Run("click AchievementButton", "wait 0.1", "click OpenAchievements", "click GrowUpTab", "click Claim", "show");
             Assert.Equal("获得20个钻石", Value(s, "PromptText"));

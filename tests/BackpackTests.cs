@@ -66,7 +66,7 @@ namespace Game.Tests
 
             Player.AddItem(500008, 1);
             Player.AddItem(500004, 200);
-            Assert.Equal(0, Player.FingItemNum(500008));
+            Assert.Equal(0, Player.FindItemNum(500008));
             Assert.Equal(48, Player.itemList.Count);
             Assert.Equal(99, Player.itemNum[0]);
         }
@@ -76,7 +76,7 @@ namespace Game.Tests
         {
             StartWithStarterItems();
             Player.UseItem(500005);
-            Assert.Equal(2, Player.FingItemNum(500005));
+            Assert.Equal(2, Player.FindItemNum(500005));
 
             Player.UseItem(500005, 2);
             Assert.Equal(new[] { 500004, 500006, -1 }, Player.itemID[..3]);

@@ -143,7 +143,7 @@ namespace Game.Tests
             s = Run("click SureOk", "show");
             Assert.DoesNotContain("Sure", List(s, "panels"));
             Assert.Equal("获得5个生命药水", Value(s, "PromptText"));
-            Assert.Equal(5, Player.FingItemNum(500004));
+            Assert.Equal(5, Player.FindItemNum(500004));
 
             sure.SetText(500004, 5, 20, MoneyType.Diamond);
             Assert.DoesNotContain("Sure", List(Run("click SureCancel", "show"), "panels"));

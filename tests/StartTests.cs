@@ -48,12 +48,12 @@ namespace Game.Tests
             Assert.Equal("6", p.shopDate[14].libaoid);
             Assert.Equal("反弹50%受到的伤害", p.buff[7].buff_miaosu);
             Assert.Equal(500012, p.achievementDate[143].rewardItem);
-            Assert.Equal(9, p.guankadate[98].BoosD);
+            Assert.Equal(9, p.guankadate[98].BossD);
             System.DateTime today = System.DateTime.Now;
-            Assert.Equal(new[] { today.Year, today.Month, today.Day }, new[] { p.CurYear_Net, p.CurMouth_Net, p.CurDay_Net });
+            Assert.Equal(new[] { today.Year, today.Month, today.Day }, new[] { p.CurYear_Net, p.CurMonth_Net, p.CurDay_Net });
 
             Run("wait 3.3");
-            Assert.Equal(0, p.FingItemNum(500004));
+            Assert.Equal(0, p.FindItemNum(500004));
             Run("wait 0.3");
             Assert.Equal(new[] { 500004, 500005, 500006, -1 }, p.itemID[..4]);
             Assert.Equal(new[] { 3, 3, 3, -1 }, p.itemNum[..4]);
@@ -79,7 +79,7 @@ namespace Game.Tests
             Assert.Contains("Level: 2\n", screen);
             Assert.Equal(2, Player.Roledata[0].SkillLV_1);
             // The three starters and the stage's reward, with no second starter set.
-            Assert.Equal(4, Player.FingItemNum(500004));
+            Assert.Equal(4, Player.FindItemNum(500004));
         }
 
         /// <summary>The player's level and experience, the first hero's level and experience.</summary>

@@ -31,7 +31,7 @@ public struct GoodsInfo
     public GoodsNamespace.LeafType leafType;
     public GoodsNamespace.MoneyType moneyType;
     public string itemId;
-    public string itmeName;
+    public string itemName;
     public int num;
     public float price;
     public string bagId;
