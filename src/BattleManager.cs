@@ -15,7 +15,7 @@ public class BattleManager : MonoBehaviour
     private ArrayList _players;                             //场景内的玩家
     private ArrayList _listMonsters;                        //怪物列表
     private int _listNumber;                                //怪物列表数量
-    private int _bronRoom;                                  //出生房间      
+    private int _bornRoom;                                  //出生房间      
     public int _maxRoom;
     public int _monsterRoomCount;                           // 房间内怪物数量
     public int _monsterCount;                               //怪物总数
@@ -69,7 +69,6 @@ public class BattleManager : MonoBehaviour
             GameObject gameui = GameObject.Find("Gameui");
             GameObject yun2 = gameui.transform.Find("Yun").gameObject.transform.Find("Yun2").gameObject;
             yun2.SetActive(true);
-            GameObject roles = _players[0] as GameObject;
             // The intro delays add up: 1.5 s here, then 1 s more in XianShiRole before monsters
             // spawn.
             Invoke("XianShiRole", 1.5f);
@@ -92,8 +91,8 @@ public class BattleManager : MonoBehaviour
 
     void SetTeXiao()
     {
-        GameObject roles = _players[0] as GameObject;
-        RoleScale rolescale = roles.GetComponent<RoleScale>();
+        GameObject role = _players[0] as GameObject;
+        RoleScale rolescale = role.GetComponent<RoleScale>();
         rolescale.SetScale(false);
         rolescale.SetRuChang(false);
         rolescale.SetChuChang(true);
@@ -103,8 +102,8 @@ public class BattleManager : MonoBehaviour
 
     void XianShiRole()
     {
-        GameObject roles = _players[0] as GameObject;
-        RoleScale rolescale = roles.GetComponent<RoleScale>();
+        GameObject role = _players[0] as GameObject;
+        RoleScale rolescale = role.GetComponent<RoleScale>();
         rolescale.SetScale(true);
         rolescale.SetChuChang(false);
         rolescale.SetChuChang(true);
@@ -123,9 +122,9 @@ public class BattleManager : MonoBehaviour
     {
         // Range with int bounds excludes _maxRoom, so rooms R_0 to R_(_maxRoom-1) must exist in
         // the scene.
-        _bronRoom = UnityEngine.Random.Range(0, _maxRoom);
-        Player.GetInstance().Player_Position = _bronRoom;
-        Transform Refreshroom = GameObject.Find("R_" + _bronRoom.ToString()).transform;
+        _bornRoom = UnityEngine.Random.Range(0, _maxRoom);
+        Player.GetInstance().Player_Position = _bornRoom;
+        Transform Refreshroom = GameObject.Find("R_" + _bornRoom.ToString()).transform;
         string url = "Roles/Heros/" + Player.GetInstance().player_roleID.ToString();
         GameObject role = Instantiate(Resources.Load(url), Refreshroom.position, Refreshroom.rotation) as GameObject;
         Player player = Player.GetInstance();
@@ -216,17 +215,14 @@ public class BattleManager : MonoBehaviour
         Soldier s = monster.GetComponent<Soldier>();
         // GuankaID is 1-based; level 1 reads monsterdate[0].
         int i = player.GuankaID-1;
-        // Type 1 returns atkCoefficient and type 3 returns hpCoefficient, so these names are
-        // swapped. The HP lines multiply by the hp value and Power multiplies by the attack value,
-        // so the stats come out right. Example: Bosshp 1000, hp coefficient 1.5, GuankaCoefficient
-        // 2 gives life 3000.
-        float hpcoefficient = GetCoefficient(id,1);
+        // Example: Bosshp 1000, hp coefficient 1.5, GuankaCoefficient 2 gives life 3000.
+        float atkcoefficient = GetCoefficient(id,1);
         float armorcoefficient = GetCoefficient(id, 2);
-        float atkcoefficient = GetCoefficient(id, 3);
-        s.life = (int)(player.monsterdate[i].Bosshp * atkcoefficient * player.GuankaCoefficient);
-        s.MaxLife = (int)(player.monsterdate[i].Bosshp * atkcoefficient * player.GuankaCoefficient);
+        float hpcoefficient = GetCoefficient(id, 3);
+        s.life = (int)(player.monsterdate[i].Bosshp * hpcoefficient * player.GuankaCoefficient);
+        s.MaxLife = (int)(player.monsterdate[i].Bosshp * hpcoefficient * player.GuankaCoefficient);
         s.Armor = (int)(player.monsterdate[i].BossArmor * armorcoefficient * player.GuankaCoefficient);
-        s.Power = (int)(player.monsterdate[i].BossAtk * hpcoefficient * player.GuankaCoefficient);
+        s.Power = (int)(player.monsterdate[i].BossAtk * atkcoefficient * player.GuankaCoefficient);
         s.Baoji = player.monsterdate[i].BossBaoji*player.GuankaCoefficient;
         s.ShanBi = player.monsterdate[i].BossShanbi * player.GuankaCoefficient;
         _monsters.Add(monster);
@@ -308,13 +304,13 @@ public class BattleManager : MonoBehaviour
         Player player = Player.GetInstance();
         Soldier s = monster.GetComponent<Soldier>();
         int i = player.GuankaID - 1;
-        float hpcoefficient = GetCoefficient(id, 1);
+        float atkcoefficient = GetCoefficient(id, 1);
         float armorcoefficient = GetCoefficient(id, 2);
-        float atkcoefficient = GetCoefficient(id, 3);
-        s.life = (int)(player.monsterdate[i].MonsterHp * atkcoefficient * player.GuankaCoefficient);
-        s.MaxLife = (int)(player.monsterdate[i].MonsterHp * atkcoefficient * player.GuankaCoefficient);
+        float hpcoefficient = GetCoefficient(id, 3);
+        s.life = (int)(player.monsterdate[i].MonsterHp * hpcoefficient * player.GuankaCoefficient);
+        s.MaxLife = (int)(player.monsterdate[i].MonsterHp * hpcoefficient * player.GuankaCoefficient);
         s.Armor = (int)(player.monsterdate[i].MonsterArmor * armorcoefficient * player.GuankaCoefficient);
-        s.Power = (int)(player.monsterdate[i].MonsterAtk * hpcoefficient * player.GuankaCoefficient);
+        s.Power = (int)(player.monsterdate[i].MonsterAtk * atkcoefficient * player.GuankaCoefficient);
         s.Baoji = player.monsterdate[i].MonsterBaoJi * player.GuankaCoefficient;
         s.ShanBi = player.monsterdate[i].MonsterShanBi * player.GuankaCoefficient;
         _monsters.Add(monster);

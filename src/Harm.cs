@@ -21,22 +21,22 @@ public class Harm : MonoBehaviour {
     public void HarmMonster()
     {
         // Only monsters in this entity's AOI list and within 5 units of the hero are hit.
-        ArrayList m = aoi.GetAOIList();
+        ArrayList AOI_arr = aoi.GetAOIList();
 
         ArrayList arr = BattleManager.GetInstance().getPlayer();
-        GameObject obj1 = arr[0] as GameObject;
-        for (int i = 0; i < m.Count; i++)
+        GameObject player = arr[0] as GameObject;
+        for (int i = 0; i < AOI_arr.Count; i++)
         {
-            GameObject m1 = m[i] as GameObject;
-            if (m1 == null)
+            GameObject monster = AOI_arr[i] as GameObject;
+            if (monster == null)
             {
                 continue;      //防止副本探索的时候副本没有id==1的怪
             }
-            BattleEntity entity = m1.GetComponentInChildren<BattleEntity>();
-            if (Vector3.Distance(obj1.transform.position, m1.transform.position) < 5 && entity.life > 0)
+            BattleEntity entity = monster.GetComponentInChildren<BattleEntity>();
+            if (Vector3.Distance(player.transform.position, monster.transform.position) < 5 && entity.life > 0)
             {
-                Soldier job = m1.GetComponent<Soldier>();
-                int power = obj1.GetComponent<Soldier>().Power;
+                Soldier soldier = monster.GetComponent<Soldier>();
+                int power = player.GetComponent<Soldier>().Power;
                 // A buff of 0.2 on power 100 gives 120, truncated to int.
                 if (Player.GetInstance().buff_ZhengGong!=0)
                 {
@@ -45,22 +45,21 @@ public class Harm : MonoBehaviour {
                 }
                 // Power 100 against armor 20 gives 100 × 0.1 / 10 × 100 = 100. Damage grows with
                 // the square of power and falls with armor.
-                int harm = (int)(power * 0.1 / (job.Armor * 0.5) * power);
+                int harm = (int)(power * 0.1 / (soldier.Armor * 0.5) * power);
 
                 #region 闪避MISS
                 Player p = Player.GetInstance();
-                int roleid = p.player_roleID;
                 // Role IDs start at 1001, so ID 1001 maps to index 0. Player levels start at 1 for
                 // wlwdata.
-                int indexRole = roleid - 1001;
-                float shanbo = (p.wlwdata[p.player_lv-1].role_ShanBi * p.Roledata[indexRole].data.role_ShanBi);  //角色闪避概率（表格数值+武器数据）%
-                int shanbi = (int)(shanbo * 100);
+                int indexRole = p.player_roleID - 1001;
+                float shanbi = (p.wlwdata[p.player_lv-1].role_ShanBi * p.Roledata[indexRole].data.role_ShanBi);  //角色闪避概率（表格数值+武器数据）%
+                int shanbi_int = (int)(shanbi * 100);
                 // Random.Range(int, int) excludes the maximum, so this rolls 0 to 100. A 0.30
                 // chance gives 30 of 101 values.
                 int shanbi1 = UnityEngine.Random.Range(0, 101);
-                if (shanbi1 < shanbi)
+                if (shanbi1 < shanbi_int)
                 {
-                    hp = m1.GetComponent<HpSoldier>();
+                    hp = monster.GetComponent<HpSoldier>();
                     hp.SetHarmShanbi();
                     continue;
                 }
@@ -100,19 +99,19 @@ public class Harm : MonoBehaviour {
                 {
                     // deadType lets the removal run only once per monster, even if later hits push
                     // life further below zero.
-                    if (job.deadType)
+                    if (soldier.deadType)
                     {
-                        job.deadType = false;
-                        SoldierAI_Dead jobd = m1.GetComponent<SoldierAI_Dead>();
-                        jobd.SetRemObject();
+                        soldier.deadType = false;
+                        SoldierAI_Dead dead = monster.GetComponent<SoldierAI_Dead>();
+                        dead.SetRemObject();
                     }
                     
                 }
-                GameObject MingZhong = m1.transform.Find("mingzhong1").gameObject;
+                GameObject MingZhong = monster.transform.Find("mingzhong1").gameObject;
                 // Toggling off then on restarts the hit effect even if it is still active.
                 MingZhong.SetActive(false);
                 MingZhong.SetActive(true);
-                hp = m1.GetComponent<HpSoldier>();
+                hp = monster.GetComponent<HpSoldier>();
                 hp.SetShow(true);
                 hp.SetHpScale();
                 // The same crit roll is reused, so the displayed style matches the damage actually
@@ -126,7 +125,7 @@ public class Harm : MonoBehaviour {
                     hp.SetHarm(trueDamage);
                 }
                 
-                SoldierAI_Controller sac= m1.GetComponent<SoldierAI_Controller>();
+                SoldierAI_Controller sac= monster.GetComponent<SoldierAI_Controller>();
                 sac.ChangeAI(SoldierAI_Controller.TRYAI.BEHIT);
             }
         }
@@ -145,9 +144,9 @@ public class Harm : MonoBehaviour {
         }
         ArrayList arr = BattleManager.GetInstance().getPlayer();
         GameObject player = arr[0] as GameObject;
-        Soldier job = player.GetComponent<Soldier>();
+        Soldier soldier = player.GetComponent<Soldier>();
         BattleEntity be = player.GetComponent<BattleEntity>();
-        int ar = job.Armor;
+        int ar = soldier.Armor;
         if (Player.GetInstance().buff_ZhengFang != 0)
         {
             float buff = Player.GetInstance().buff_ZhengFang * ar;
@@ -157,10 +156,10 @@ public class Harm : MonoBehaviour {
         #region 闪避MISS
         Player p = Player.GetInstance();
         // Monster stats are indexed by stage ID, which starts at 1.
-        float shanbo = (p.monsterdate[p.GuankaID-1].MonsterShanBi );  //怪物闪避概率（表格数值）%
-        int shanbi = (int)(shanbo * 100);
+        float shanbi = (p.monsterdate[p.GuankaID-1].MonsterShanBi );  //怪物闪避概率（表格数值）%
+        int shanbi_int = (int)(shanbi * 100);
         int shanbi1 = UnityEngine.Random.Range(0, 101);
-        if (shanbi1 < shanbi)
+        if (shanbi1 < shanbi_int)
         {
             hp = player.GetComponent<HpSoldier>();
             hp.SetHarmShanbi();
@@ -188,7 +187,7 @@ public class Harm : MonoBehaviour {
         // exceeds the remaining shield.
         if (p.buff_HuDunBool)
         {
-            job.HuDun -= trueDamage;
+            soldier.HuDun -= trueDamage;
             hp.SetHuDunScale();
         }
         else
@@ -245,7 +244,7 @@ public class Harm : MonoBehaviour {
             if (Vector3.Distance(obj.transform.position, monster.transform.position) < 6)
             {
                 BattleEntity be = monster.GetComponent<BattleEntity>();
-                Soldier job = monster.GetComponent<Soldier>();
+                Soldier soldier = monster.GetComponent<Soldier>();
 
                 int minBuffed = minPower;
                 int maxBuffed = maxPower;
@@ -263,8 +262,7 @@ public class Harm : MonoBehaviour {
 
                 #region 暴击概率
                 Player p = Player.GetInstance();
-                int roleid =p.player_roleID;
-                int indexRole = roleid - 1001;
+                int indexRole = p.player_roleID - 1001;
                 float baoji =  ( p.wlwdata[p.player_lv-1].role_BaoJi * p.Roledata[indexRole].data.role_BaoJi);
                 int baoji_int = (int)(baoji * 100);
                 int baoji1 = UnityEngine.Random.Range(0,101);
@@ -285,13 +283,13 @@ public class Harm : MonoBehaviour {
                 }
 
                 be.life -= trueDamage;
-                SoldierAI_Dead jobd = monster.GetComponent<SoldierAI_Dead>();
+                SoldierAI_Dead dead = monster.GetComponent<SoldierAI_Dead>();
                 if (be.life <= 0)
                 {
-                    if (job.deadType)
+                    if (soldier.deadType)
                     {
-                        job.deadType = false;
-                        jobd.SetRemObject();
+                        soldier.deadType = false;
+                        dead.SetRemObject();
                     }
                     
                 }
@@ -314,16 +312,15 @@ public class Harm : MonoBehaviour {
     /// <summary>
     /// 技能AOE(1个)
     /// </summary>
-    /// <param name="alone"></param>
-    public void SkillAlone(GameObject alone, int minPower, int maxPower)
+    /// <param name="monster"></param>
+    public void SkillAlone(GameObject monster, int minPower, int maxPower)
     {
-        GameObject monster = alone;
         if (monster == null)
         {
             return;
         }
         BattleEntity be = monster.GetComponent<BattleEntity>();
-        Soldier job = monster.GetComponent<Soldier>();
+        Soldier soldier = monster.GetComponent<Soldier>();
 
         // Modifies the parameter copies only, so the caller's values are unchanged.
         if (Player.GetInstance().buff_ZhengGong != 0)
@@ -338,8 +335,7 @@ public class Harm : MonoBehaviour {
 
         #region 暴击概率
         Player p = Player.GetInstance();
-        int roleid = p.player_roleID;
-        int indexRole = roleid - 1001;
+        int indexRole = p.player_roleID - 1001;
         float baoji = (p.wlwdata[p.player_lv - 1].role_BaoJi * p.Roledata[indexRole].data.role_BaoJi);
         int baoji_int = (int)(baoji * 100);
         int baoji1 = UnityEngine.Random.Range(0, 101);
@@ -360,13 +356,13 @@ public class Harm : MonoBehaviour {
         }
 
         be.life -= trueDamage;
-        SoldierAI_Dead jobd = monster.GetComponent<SoldierAI_Dead>();
+        SoldierAI_Dead dead = monster.GetComponent<SoldierAI_Dead>();
         if (be.life <= 0)
         {
-            if (job.deadType)
+            if (soldier.deadType)
             {
-                job.deadType = false;
-                jobd.SetRemObject();
+                soldier.deadType = false;
+                dead.SetRemObject();
             }
 
         }
