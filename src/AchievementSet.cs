@@ -47,10 +47,10 @@ public class AchievementSet : MonoBehaviour
     /// <summary>
     /// 所有的类型的大小，用来调整列表的大小
     /// </summary>
-    int all_1;
-    int all_2;
-    int all_3;
-    int all_4;
+    int otherCount;
+    int fightingCount;
+    int growUpCount;
+    int passThroughCount;
 
 
     public void StartUpdate()
@@ -79,19 +79,19 @@ public class AchievementSet : MonoBehaviour
             switch (player.achievementDate[i].leafType)
             {
                 case AchievementNamespace.LeafType.Other:
-                    all_1++;
+                    otherCount++;
                     go.transform.SetParent(otherGrid.transform);
                     break;
                 case AchievementNamespace.LeafType.Fighting:
-                    all_2++;
+                    fightingCount++;
                     go.transform.SetParent(fightingGrid.transform);
                     break;
                 case AchievementNamespace.LeafType.GrowUp:
-                    all_3++;
+                    growUpCount++;
                     go.transform.SetParent(growUpGrid.transform);
                     break;
                 case AchievementNamespace.LeafType.PassThrough:
-                    all_4++;
+                    passThroughCount++;
                     go.transform.SetParent(passThroughGrid.transform);
                     break;
                 // A row with an unknown leafType keeps its instance without a parent and is not
@@ -104,10 +104,10 @@ public class AchievementSet : MonoBehaviour
             achievementItem[i] = go.GetComponent<AchievementItem>();
         }
         //根据加载的子成就的数量调整列表的大小
-        otherGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_1 * 160);
-        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_2 * 160);
-        growUpGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_3 * 160);
-        passThroughGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_4 * 160);
+        otherGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, otherCount * 160);
+        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, fightingCount * 160);
+        growUpGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, growUpCount * 160);
+        passThroughGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, passThroughCount * 160);
     }
 
     /// <summary>

@@ -48,9 +48,9 @@ public class BattleEntityAOI : MonoBehaviour
         ArrayList enemies = BattleManager.GetInstance().getEnemies(ent);
         for (int i = 0; i < enemies.Count; i++)
         {
-            GameObject OB = enemies[i] as GameObject;
+            GameObject enemy = enemies[i] as GameObject;
             // The distance test is 3D, using full positions with height included.
-            if (Vector3.Distance(entTransform.position, OB.transform.position) < radius)
+            if (Vector3.Distance(entTransform.position, enemy.transform.position) < radius)
             {
                 AddEntity(enemies[i]);
              }

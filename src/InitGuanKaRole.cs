@@ -32,9 +32,9 @@ public class InitGuanKaRole : MonoBehaviour {
         // Holds exactly five roles, so roles must have at least five entries. Role IDs 1001 to
         // 1005 map to indices 0 to 4.
         mrole = new GameObject[5];
-        // If player_roleID is outside 1001 to 1005, n matches no index and the loop at the end
+        // If player_roleID is outside 1001 to 1005, roleIndex matches no index and the loop at the end
         // hides every role.
-        int n = player.player_roleID - 1001;
+        int roleIndex = player.player_roleID - 1001;
         int guanka = 0;
         // Browsing starts from the active role, so the cycling in GengHuanWlw begins at the
         // current character.
@@ -140,7 +140,7 @@ public class InitGuanKaRole : MonoBehaviour {
         // cycle.
         for (int i = 0; i < 5; i++)
         {
-            if (i == n)
+            if (i == roleIndex)
             {
                 mrole[i].SetActive(true);
                 anim = mrole[i].GetComponent<Animator>();
@@ -258,10 +258,10 @@ public class InitGuanKaRole : MonoBehaviour {
         }
 
         // The role ID is read again because the player may have changed character since Start.
-        int n = Player.GetInstance().player_roleID - 1001;
+        int roleIndex = Player.GetInstance().player_roleID - 1001;
         for (int i = 0; i < 5; i++)
         {
-            if (i == n)
+            if (i == roleIndex)
             {
                 mrole[i].SetActive(true);
                 anim = mrole[i].GetComponent<Animator>();

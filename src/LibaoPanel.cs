@@ -19,7 +19,7 @@ public class LibaoPanel : MonoBehaviour
 
     private string SdkName;
 
-    private float gold;
+    private float price;
 
     private void Start()
     {
@@ -172,73 +172,73 @@ public class LibaoPanel : MonoBehaviour
         {
             case "1":
                 SdkName = "001";
-                gold = 0.1f;
+                price = 0.1f;
                 break;
 
 
             case "2":
                 SdkName = "002";
-                gold = 6;
+                price = 6;
                 break;
 
             case "3":
                 SdkName = "003";
-                gold = 10;
+                price = 10;
                 break;
 
             case "4":
                 SdkName = "004";
-                gold = 20;
+                price = 20;
                 break;
 
             case "5":
                 SdkName = "005";
-                gold = 30;
+                price = 30;
                 break;
 
             case "6":
                 SdkName = "006";
-                gold = 6;
+                price = 6;
                 break;
 
             case "7":
                 SdkName = "007";
-                gold = 20;
+                price = 20;
                 break;
 
             case "8":
                 SdkName = "008";
-                gold = 30;
+                price = 30;
                 break;
 
             case "9":
                 SdkName = "009";
-                gold = 20;
+                price = 20;
                 break;
 
             case "10":
                 SdkName = "010";
-                gold = 30;
+                price = 30;
                 break;
 
             case "11":
                 SdkName = "011";
-                gold = 10;
+                price = 10;
                 break;
 
             case "12":
                 SdkName = "012";
-                gold = 20;
+                price = 20;
                 break;
 
             case "13":
                 SdkName = "013";
-                gold = 30;
+                price = 30;
                 break;
 
             case "14":
                 SdkName = "014";
-                gold = 20;
+                price = 20;
                 break;
 
             default:

@@ -47,8 +47,8 @@ public class LoadAchievementDate : MonoBehaviour
         {
             // The ID is compared with a leading newline because of the carriage-return split; the
             // header row 0 is skipped.
-            string _str = string.Format("\n{0}", nId);
-            if (Array[i][0] == _str)
+            string strId = string.Format("\n{0}", nId);
+            if (Array[i][0] == strId)
             {
                 for (int j = 0; j < nColCount; j++)
                 {

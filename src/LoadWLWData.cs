@@ -10,10 +10,10 @@ public class LoadWLWData : MonoBehaviour
 
     void Start()
     {
-        TextAsset id = Resources.Load("txt/wlw_exp", typeof(TextAsset)) as TextAsset;
+        TextAsset txt = Resources.Load("txt/wlw_exp", typeof(TextAsset)) as TextAsset;
         // Splitting on '\r' alone leaves a leading "\n" on every line after the first in CRLF
         // files; GetDataByIdAndName relies on it.
-        string[] line = id.text.Split("\r"[0]);
+        string[] line = txt.text.Split("\r"[0]);
         Array = new string[line.Length][];
 
         for (int i = 0; i < line.Length; i++)

@@ -22,8 +22,8 @@ public class LoseGame : MonoBehaviour {
 		//停止玩家与敌人继续游戏
 
 		//关闭背包
-		GameObject Button = GameObject.Find("Event");
-		Skill_Button event_button = Button.GetComponent<Skill_Button>();
+		GameObject eventObject = GameObject.Find("Event");
+		Skill_Button event_button = eventObject.GetComponent<Skill_Button>();
 		event_button.CloseBeibao();
 
 		//玩家停下
@@ -73,8 +73,8 @@ public class LoseGame : MonoBehaviour {
 		Lose.SetActive(true);
 		Player.GetInstance().AchievementDataSave();
 		Lose.transform.Find("MonsterKillNum").GetComponent<Text>().text = BattleManager.GetInstance().MonsterKillNum.ToString();
-		TimeSpan abc = DateTime.Now - BattleManager.GetInstance().StartTime;
+		TimeSpan elapsed = DateTime.Now - BattleManager.GetInstance().StartTime;
 		// Whole seconds split into minutes and the remainder: 135 s shows as 2分15秒.
-		Lose.transform.Find("Time").GetComponent<Text>().text = ((int)abc.TotalSeconds/60) + "分" + ((int)abc.TotalSeconds%60) + "秒";
+		Lose.transform.Find("Time").GetComponent<Text>().text = ((int)elapsed.TotalSeconds/60) + "分" + ((int)elapsed.TotalSeconds%60) + "秒";
 	}
 }

@@ -6,20 +6,20 @@ public class MovieTest : MonoBehaviour {
     public AudioClip[] clip;
     public Renderer rend;
 
-    string[] str = new string[5];
+    string[] movies = new string[5];
 
 	private void Start () {
-        // Hero IDs start at 1001, so clip and str must be ordered by ID.
+        // Hero IDs start at 1001, so clip and movies must be ordered by ID.
         int index = Player.GetInstance().player_roleID - 1001;
         movAudio.clip = clip[index];
         movAudio.Play();
-        str[0] = "1101.mp4";
-        str[1] = "3101.mp4";
-        str[2] = "2101.mp4";
-        str[3] = "4101.mp4";
-        str[4] = "5101.mp4";
+        movies[0] = "1101.mp4";
+        movies[1] = "3101.mp4";
+        movies[2] = "2101.mp4";
+        movies[3] = "4101.mp4";
+        movies[4] = "5101.mp4";
         // The movie list is not in ID order: index 1 plays 3101 and index 2 plays 2101.
-        Handheld.PlayFullScreenMovie(str[index], Color.black, FullScreenMovieControlMode.CancelOnInput);
+        Handheld.PlayFullScreenMovie(movies[index], Color.black, FullScreenMovieControlMode.CancelOnInput);
         // The next level loads once the call above returns.
         Application.LoadLevelAsync("test");
     }

@@ -22,7 +22,7 @@ public class OnGold : MonoBehaviour {
 	{
 		Player playerinfo = Player.GetInstance();
 				
-		int num = 0;
+		int gold = 0;
 		int exp = 0;
 		// The first entry matching the current GuankaID gives the gold and experience per kill;
 		// with no match both stay 0.
@@ -30,7 +30,7 @@ public class OnGold : MonoBehaviour {
 		{
 			if(playerinfo.monsterdate[j].GuankaID == playerinfo.GuankaID)
 			{
-				num = playerinfo.monsterdate[j].XiaoGold;
+				gold = playerinfo.monsterdate[j].XiaoGold;
 				exp = playerinfo.monsterdate[j].XiaoExp;
 				break;
 			}
@@ -56,17 +56,17 @@ public class OnGold : MonoBehaviour {
 			roleObj.GetComponent <OnTestPosition>().OnUpLv();
 
 			//主角升级时加满血
-			GameObject Player = BattleManager.GetInstance().getPlayer()[0] as GameObject;//创建玩家
-			Soldier playerSoldier = Player.GetComponent<Soldier>();
+			GameObject playerObj = BattleManager.GetInstance().getPlayer()[0] as GameObject;//创建玩家
+			Soldier playerSoldier = playerObj.GetComponent<Soldier>();
 			playerSoldier.life = playerSoldier.MaxLife;
-			HpSoldier playerHpSoldier = Player.GetComponent<HpSoldier>();
+			HpSoldier playerHpSoldier = playerObj.GetComponent<HpSoldier>();
 			playerHpSoldier.SetHpScale ();
 
 			AudioMange.GetInstance.PlayerAudioSourcePlay("JueSeLevelUP", false);
 		}
 			
 		//获得金币
-		playerinfo.AddGold (num);
+		playerinfo.AddGold (gold);
 		GameObject Init = GameObject.Find ("InitDate");
 		InfoGameDate infogamedate = Init.GetComponent<InfoGameDate>();
 		//ui上页面刷新
@@ -92,7 +92,7 @@ public class OnGold : MonoBehaviour {
 
 		//战斗后取值
 		playerinfo.MoniExp += exp;
-		playerinfo.MoniGold += num;
+		playerinfo.MoniGold += gold;
 	}
 
 	private void CloseShengji()

@@ -16,10 +16,10 @@ public class ShopStore : MonoBehaviour
 
     private int zuanNum;
     private Player player;
-    private int all_1 = 0;
-    private int all_2 = 0;
-    private int all_3 = 0;
-    private int all_4 = 0;
+    private int recommendedCount = 0;
+    private int fightingCount = 0;
+    private int bagCount = 0;
+    private int diamondCount = 0;
 
     private ShopItem[] shopItemArray;
 
@@ -103,12 +103,12 @@ public class ShopStore : MonoBehaviour
                 case LeafType.Recommended:
                     IsHot = true;
                     _object.transform.SetParent(recommendedGrid.transform);
-                    all_1++;
+                    recommendedCount++;
                     break;
                 case LeafType.Fighting:
                     IsHot = false;
                     _object.transform.SetParent(fightingGrid.transform);
-                    all_2++;
+                    fightingCount++;
                     break;
                 case LeafType.Bag:
                     /////////////////////////////土豪、首充礼包只显示1份
@@ -124,13 +124,13 @@ public class ShopStore : MonoBehaviour
                     {
                         IsHot = false;
                         _object.transform.SetParent(bagGrid.transform);
-                        all_3++;
+                        bagCount++;
                     }
                     break;
                 case LeafType.Diamond:
                     IsHot = false;
                     _object.transform.SetParent(diamondGrid.transform);
-                    all_4++;
+                    diamondCount++;
                     break;
                 case LeafType.No:
                     Destroy(_object);
@@ -152,10 +152,10 @@ public class ShopStore : MonoBehaviour
                 shopItemArray[i] = null;
             }
         }
-        recommendedGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_1*160);
-        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_2 * 160);
-        bagGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_3 * 160);
-        diamondGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_4 * 160);
+        recommendedGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, recommendedCount*160);
+        fightingGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, fightingCount * 160);
+        bagGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, bagCount * 160);
+        diamondGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, diamondCount * 160);
     }
 
 	/// <summary>
@@ -271,7 +271,7 @@ public class ShopStore : MonoBehaviour
             }
         }
 
-        all_3--;//删除,计数减
-        bagGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, all_3 * 160);
+        bagCount--;//删除,计数减
+        bagGrid.GetComponent<RectTransform>().sizeDelta = new Vector2(720, bagCount * 160);
     }
 }

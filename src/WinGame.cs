@@ -28,8 +28,8 @@ public class WinGame : MonoBehaviour {
 			//停止玩家与敌人继续游戏
 			
 			//关闭背包
-			GameObject Button = GameObject.Find("Event");
-			Skill_Button event_button = Button.GetComponent<Skill_Button>();
+			GameObject eventObject = GameObject.Find("Event");
+			Skill_Button event_button = eventObject.GetComponent<Skill_Button>();
 			event_button.CloseBeibao();
 			
 			//玩家停下
@@ -138,8 +138,8 @@ public class WinGame : MonoBehaviour {
 		Player.GetInstance().AchievementDataSave();
 		
 		win.transform.Find ("GameObject/MonsterKillNum").GetComponent<Text> ().text = BattleManager.GetInstance ().MonsterKillNum.ToString ();
-		TimeSpan abc = DateTime.Now - BattleManager.GetInstance ().StartTime;
-		win.transform.Find ("GameObject/Time").GetComponent<Text> ().text = ((int)abc.TotalSeconds/60) + "分" + ((int)abc.TotalSeconds%60) + "秒";
+		TimeSpan elapsed = DateTime.Now - BattleManager.GetInstance ().StartTime;
+		win.transform.Find ("GameObject/Time").GetComponent<Text> ().text = ((int)elapsed.TotalSeconds/60) + "分" + ((int)elapsed.TotalSeconds%60) + "秒";
 		
 		Winui = win.transform.Find("GameObject").gameObject;
 		// The panel root is active but its content stays hidden for one more second, shown by
@@ -217,7 +217,7 @@ public class WinGame : MonoBehaviour {
 	/// <param name='type'>奖励类型</param>
 	private int JianCeJiangli(int type)
 	{
-		int NUm = 0;
+		int num = 0;
 
 		Player playerinfo = Player.GetInstance();
 		
@@ -232,27 +232,27 @@ public class WinGame : MonoBehaviour {
 					//当奖励不为0的话爱就读取
 					if(playerinfo.guankadate[i].jiangli1Num > 0)
 					{
-						NUm = playerinfo.guankadate[i].jiangli1Num;
+						num = playerinfo.guankadate[i].jiangli1Num;
 					}
 				}
 				else if(type == 2 )
 				{
 					if(playerinfo.guankadate[i].jiangli2Num > 0)
 					{
-						NUm = playerinfo.guankadate[i].jiangli2Num;
+						num = playerinfo.guankadate[i].jiangli2Num;
 					}
 				}
 				else
 				{
 					if(playerinfo.guankadate[i].jiangli3Num > 0)
 					{
-						NUm = playerinfo.guankadate[i].jiangli3Num;
+						num = playerinfo.guankadate[i].jiangli3Num;
 					}
 				}
 			}
 		}
 
 
-		return NUm;
+		return num;
 	}
 }
