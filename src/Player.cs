@@ -804,24 +804,24 @@ public class Player : MonoBehaviour {
     {
 
         int sum = Roledata[key].Role_exp + num;
-        int lv = GetWLWexp(Roledata[key].Role_lv + 1);
+        int value = GetWLWexp(Roledata[key].Role_lv + 1);
         if (Roledata[key].Role_lv == wlwdata.Length)
         {
             return false;
         }
         // Order matters: experience first, then the level, then the stats, because the stat step
         // (type 7) reads the new Role_lv.
-        if (sum > lv)
+        if (sum > value)
         {
             //属性
-            SetRoleData(6, key, (sum - lv));
+            SetRoleData(6, key, (sum - value));
             //等级
             SetRoleData(5, key, 1);
             //属性 
             SetRoleData(7, key);
             return true;
         }
-        else if (sum == lv)
+        else if (sum == value)
         {
             //属性
             SetRoleData(6, key);

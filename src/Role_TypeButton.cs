@@ -14,19 +14,19 @@ public class Role_TypeButton : MonoBehaviour {
         {
             case 1002:
                 LibaoCenter.GetInstance.Show(2);
-                LibaoCenter.GetInstance.del1 = JieSou;
+                LibaoCenter.GetInstance.del1 = JieSuo;
                 break;
             case 1003:
                 LibaoCenter.GetInstance.Show(3);
-                LibaoCenter.GetInstance.del1 = JieSou;
+                LibaoCenter.GetInstance.del1 = JieSuo;
                 break;
             case 1004:
                 LibaoCenter.GetInstance.Show(4);
-                LibaoCenter.GetInstance.del1 = JieSou;       
+                LibaoCenter.GetInstance.del1 = JieSuo;       
                 break;
             case 1005:
                 LibaoCenter.GetInstance.Show(5);
-                LibaoCenter.GetInstance.del1 = JieSou;
+                LibaoCenter.GetInstance.del1 = JieSuo;
                 break;
         }
     }
@@ -34,11 +34,11 @@ public class Role_TypeButton : MonoBehaviour {
     /// <summary>
     /// An unlocked character is made the active one straight away through SetChuZhan.
     /// </summary>
-    private void JieSou()
+    private void JieSuo()
     {
         Player player = Player.GetInstance();
-        int num = player.GengHuanID - 1001;
-        player.SetRoleData(4, num, 0);
+        int roleIndex = player.GengHuanID - 1001;
+        player.SetRoleData(4, roleIndex, 0);
         wlw.InitWLWData(player.GengHuanID);
         SetChuZhan();
     }

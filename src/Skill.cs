@@ -89,7 +89,7 @@ public class Skill : MonoBehaviour {
         aiController.StopAI();
         // Collapses the nav agents so the hero can dash through enemies and enemies can be pulled
         // without the agents pushing each other apart.
-        SetObjectScopeScope();
+        SetObjectScope();
     }
     /// <summary>
     /// 恢复AI行为
@@ -97,7 +97,7 @@ public class Skill : MonoBehaviour {
     protected void RestoreAiBehavior() {
         aiController.RunAI();
         _isRestore = true;
-        RestoreObjectScopeScope();
+        RestoreObjectScope();
         // The 1 second delay counts in scaled time.
         Invoke("RestoreCamera", 1.0f);
     }
@@ -115,7 +115,7 @@ public class Skill : MonoBehaviour {
     /// <summary>
     /// 修改其他角色视野半径
     /// </summary>
-    private void SetObjectScopeScope() {
+    private void SetObjectScope() {
         
         arraylist =aoi.GetAOIList();
         
@@ -133,9 +133,9 @@ public class Skill : MonoBehaviour {
                 return;
             }
 
-            NavMeshAgent _ar = ga.GetComponent<NavMeshAgent>();
-            _ar.radius = 0f;
-            _ar.height = 0f;
+            NavMeshAgent agent = ga.GetComponent<NavMeshAgent>();
+            agent.radius = 0f;
+            agent.height = 0f;
         }
         navAgent.radius = 0f;
         navAgent.height = 0f;
@@ -145,7 +145,7 @@ public class Skill : MonoBehaviour {
     /// <summary>
     /// 恢复其他角色视野半径
     /// </summary>
-    private void RestoreObjectScopeScope()
+    private void RestoreObjectScope()
     {
         arraylist = aoi.GetAOIList();
         for (int i = 0; i < arraylist.Count; i++)
@@ -154,11 +154,11 @@ public class Skill : MonoBehaviour {
             GameObject ga = arraylist[i] as GameObject;
             if (ga != null)
             {
-                NavMeshAgent _ar = ga.GetComponent<NavMeshAgent>();
+                NavMeshAgent agent = ga.GetComponent<NavMeshAgent>();
                 // Other agents get radius 0.5 and height 1 back, and the hero gets 0.5 and 2.
                 // Change these to match any new agent sizes.
-                _ar.radius = 0.5f;
-                _ar.height = 1f;
+                agent.radius = 0.5f;
+                agent.height = 1f;
             }
         }
         navAgent.radius = 0.5f;

@@ -68,11 +68,11 @@ public class Skill1_1 : Skill
     private void MovePlayer(Vector3 position) {
         //冲锋之前
         Time.timeScale = 0.4f;
-        GameObject _x = GetPlayerObject();
+        GameObject playerObject = GetPlayerObject();
 
         Skill_Canera _camera=  GetPlayerObject().GetComponent<Skill_Canera>();
 
-        Tweener _tweener=_x.transform.DOMove(position, 0.5f)
+        playerObject.transform.DOMove(position, 0.5f)
              .OnComplete(() => {
 
                  // Time scale goes back to normal only when the dash tween completes. If the tween
@@ -109,26 +109,26 @@ public class Skill1_1 : Skill
        
         ArrayList _playerlist = BattleManager.GetInstance().getPlayer();
         GameObject _role = (_playerlist[0] as GameObject);
-        BattleEntityAOI _af = _role.GetComponent<BattleEntityAOI>();
+        BattleEntityAOI roleAoi = _role.GetComponent<BattleEntityAOI>();
 
-        ArrayList list = _af.GetAOIList();
+        ArrayList list = roleAoi.GetAOIList();
         // If the AOI list is empty, one scan is run before giving up.
         if (list.Count == 0) {
-            _af.Scanning();
-            list = _af.GetAOIList();
+            roleAoi.Scanning();
+            list = roleAoi.GetAOIList();
         }
         for (int i=0;i< list.Count;i++){
-            GameObject tt = list[i] as GameObject;
+            GameObject monster = list[i] as GameObject;
             // A null entry is skipped; the entries after it are still pushed.
-            if (tt==null) {
+            if (monster==null) {
                 continue;
             }
-            float distance = Vector3.Distance(_role.transform.position, tt.transform.position);
+            float distance = Vector3.Distance(_role.transform.position, monster.transform.position);
             // Only enemies closer than 5 units are pushed, each to its own range marker over 0.2
             // s.
             if (distance <5) {
-                OnTestPosition _x = tt.GetComponent<OnTestPosition>();           
-                Tweener _tweener = tt.transform.DOMove(_x.Gettest().transform.position, 0.2f).SetEase(Ease.OutSine);
+                OnTestPosition testPos = monster.GetComponent<OnTestPosition>();           
+                monster.transform.DOMove(testPos.Gettest().transform.position, 0.2f).SetEase(Ease.OutSine);
             }
         }
     }

@@ -47,10 +47,10 @@ public class Skill1_3 : Skill
         {
             return;
         }
-        RoleScale _scle = GetPlayerObject().GetComponent<RoleScale>();
+        RoleScale roleScale = GetPlayerObject().GetComponent<RoleScale>();
         // Calls SetScale(false) for the duration of the skill. SetScale(true) is called after the
         // fifth strike.
-        _scle.SetScale(false);
+        roleScale.SetScale(false);
 
         // Plays the Standby animation rather than the skill's name.
         StartSkillAnimation("Standby");
@@ -130,9 +130,9 @@ public class Skill1_3 : Skill
             }
         }
     }
-    void ListADD(Vector3 _object)
+    void ListADD(Vector3 position)
     {
-        movelist.Add(_object);
+        movelist.Add(position);
     }
     //  √游戏中对技能 3-1 的需求是 打到的
     void Listadd2(GameObject _object)
@@ -148,28 +148,28 @@ public class Skill1_3 : Skill
         // index i in one list matches index i in the other.
         movelist.RemoveRange(0, movelist.Count);
         movelist2.RemoveRange(0, movelist2.Count);
-        bool x = false;
+        bool found = false;
         for (int i = 0; i < list.Count; i++)
         {
-            GameObject _gameobejct = list[i] as GameObject;
-            if (_gameobejct != null)
+            GameObject _gameobject = list[i] as GameObject;
+            if (_gameobject != null)
             {
 
-                BattleEntity _obj = _gameobejct.GetComponent<BattleEntity>();
+                BattleEntity entity = _gameobject.GetComponent<BattleEntity>();
 
-                float distance = Vector3.Distance(GetPlayerObject().transform.position, _gameobejct.transform.position);
+                float distance = Vector3.Distance(GetPlayerObject().transform.position, _gameobject.transform.position);
                 // Only enemies within 12 units that still have life are taken. Positions are
                 // captured now, so later strikes go to where each target stood at cast time.
-                if (distance < 12 && _obj.life > 0)
+                if (distance < 12 && entity.life > 0)
                 {
-                    ListADD(_gameobejct.transform.position);
-                    Listadd2(_gameobejct);
-                    x = true;
+                    ListADD(_gameobject.transform.position);
+                    Listadd2(_gameobject);
+                    found = true;
                 }
 
             }
         }
-        return x;
+        return found;
     }
 
     /// <summary>
@@ -201,8 +201,8 @@ public class Skill1_3 : Skill
             skillMoveNumber = 0;
             Player.GetInstance().skillRole = true;
 
-            RoleScale _scle = GetPlayerObject().GetComponent<RoleScale>();
-            _scle.SetScale(true);
+            RoleScale roleScale = GetPlayerObject().GetComponent<RoleScale>();
+            roleScale.SetScale(true);
             return;
         }
         music.SetMusic1(4);

@@ -71,10 +71,10 @@ public class Skill2_2 : Skill
     }
     private void MovePlayer(Vector3 position)
     {
-        GameObject _x = GetPlayerObject();
+        GameObject playerObject = GetPlayerObject();
 
         // The dash tween changes no time scale, unlike Skill1_1.
-        Tweener _tweener = _x.transform.DOMove(position, 0.5f).SetEase(Ease.Unset)
+        playerObject.transform.DOMove(position, 0.5f).SetEase(Ease.Unset)
        .OnComplete(() => {
            //冲锋到达之后
            Debug.Log("移动完毕事件");
@@ -94,27 +94,27 @@ public class Skill2_2 : Skill
 
         ArrayList _playerlist = BattleManager.GetInstance().getPlayer();
         GameObject _role = (_playerlist[0] as GameObject);
-        BattleEntityAOI _af = _role.GetComponent<BattleEntityAOI>();
+        BattleEntityAOI roleAoi = _role.GetComponent<BattleEntityAOI>();
 
-        ArrayList list = _af.GetAOIList();
+        ArrayList list = roleAoi.GetAOIList();
         if (list.Count == 0)
         {
-            _af.Scanning();
-            list = _af.GetAOIList();
+            roleAoi.Scanning();
+            list = roleAoi.GetAOIList();
         }
         for (int i = 0; i < list.Count; i++)
         {
-            GameObject tt = list[i] as GameObject;
+            GameObject monster = list[i] as GameObject;
             // A null entry is skipped; the entries after it are still pushed.
-            if (tt == null) {
+            if (monster == null) {
                 continue;
             }
-            float distance = Vector3.Distance(_role.transform.position, tt.transform.position);
+            float distance = Vector3.Distance(_role.transform.position, monster.transform.position);
             // Only enemies within 5 units are pushed, each to its own marker over 0.2 s.
             if (distance < 5)
             {
-                OnTestPosition _x = tt.GetComponent<OnTestPosition>();
-                Tweener _tweener = tt.transform.DOMove(_x.Gettest().transform.position, 0.2f).SetEase(Ease.OutSine);
+                OnTestPosition testPos = monster.GetComponent<OnTestPosition>();
+                monster.transform.DOMove(testPos.Gettest().transform.position, 0.2f).SetEase(Ease.OutSine);
             }
         }
     }

@@ -114,8 +114,8 @@ public class Skill3Normal : Skill {
         }
     }
 
-    void ListADD(Vector3 _object) {
-        movelist.Add(_object);
+    void ListADD(Vector3 position) {
+        movelist.Add(position);
     }
 
     void Listadd2(GameObject _object) {
@@ -134,19 +134,19 @@ public class Skill3Normal : Skill {
         // Both lists are cleared together so their indices keep matching.
         movelist.RemoveRange(0, movelist.Count);
         movelist2.RemoveRange(0, movelist2.Count);
-        bool mbool = false;
+        bool found = false;
         for (int i = 0; i < mostList.Count; i++) {
             GameObject obj = mostList[i] as GameObject;
             if (obj != null) {
-                BattleEntity args = obj.GetComponent<BattleEntity>();
-                if (Vector3.Distance(GetPlayerObject().transform.position, obj.transform.position) < 12&&args.life>0) {
+                BattleEntity entity = obj.GetComponent<BattleEntity>();
+                if (Vector3.Distance(GetPlayerObject().transform.position, obj.transform.position) < 12&&entity.life>0) {
                     ListADD(obj.transform.position);
                     Listadd2(obj);
-                    mbool = true;
+                    found = true;
                 }
             }
         }
-        return mbool;
+        return found;
 
     }
 
