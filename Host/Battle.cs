@@ -109,8 +109,8 @@ namespace GameHost
             // The guide's start (first battle): starts the waves, then the skill walk-through.
             GameObject start = Ed.Panel("XinShou", ui, false);
             XinShou xs = start.AddComponent<XinShou>();
-            Button go = Btn("XinShouStart", start.transform, xs, "OnXinShou");
-            go.AddCall(guide, "Show", "3");
+            Button startButton = Btn("XinShouStart", start.transform, xs, "OnXinShou");
+            startButton.AddCall(guide, "Show", "3");
             bm.xinshou = start;
         }
 

@@ -329,8 +329,8 @@ namespace GameHost
 
             Transform image = Ed.Ui("Image", ui).transform;
             Button start = Btn("Button", image, null, null, null, false);
-            GoGame go = start.gameObject.AddComponent<GoGame>();
-            start.AddCall(go, "OnGame");
+            GoGame goGame = start.gameObject.AddComponent<GoGame>();
+            start.AddCall(goGame, "OnGame");
 
             // Back to the current stage without choosing: CloseYun.
             CloseYun current = Btn("CurrentStage", di.transform, null, null).gameObject.AddComponent<CloseYun>();

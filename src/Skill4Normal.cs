@@ -148,16 +148,16 @@ public class Skill4Normal : Skill {
                 int baojilv = (int)(basejilv * 100);
                 int ischufa = Random.Range(0, 101);
                 // ±10% spread: hurt 100 gives a roll from 90 to 109. A crit doubles it.
-                float mupper = hurt * 0.1f;
-                int hurt1 = Random.Range((int)(hurt - mupper), (int)(hurt + mupper));
+                float mixDamage = hurt * 0.1f;
+                int hurt1 = Random.Range((int)(hurt - mixDamage), (int)(hurt + mixDamage));
                 int bj = 1;
                 if(ischufa < baojilv) {
                     bj = 2;
                 }
                 hurt1 *= bj;
                 if(p.buff_ZhengShang != 0) {
-                    float baojiaccered = p.buff_ZhengShang * hurt1;
-                    hurt1 += (int)baojiaccered;
+                    float buff = p.buff_ZhengShang * hurt1;
+                    hurt1 += (int)buff;
                 }
                 Monsters[i].life -= hurt1;
                 // deadType makes the death handling run only once per monster.

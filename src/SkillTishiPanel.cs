@@ -17,10 +17,10 @@ public class SkillTishiPanel : MonoBehaviour
     {
         // The argument must be "roleIndex:skillSlot" with two integers; int.Parse throws on
         // anything else.
-        string[] str2 = str1.Split(':');
+        string[] parts = str1.Split(':');
         // The first part indexes roleinfo and Roledata directly; the second picks skill slot 1 to
         // 3.
-        string str = getstr(int.Parse(str2[0]), int.Parse(str2[1]));
+        string str = getstr(int.Parse(parts[0]), int.Parse(parts[1]));
         gameObject.transform.localPosition = new Vector3(0,InitPostion_Y,0);
         // Snaps both graphics back to full alpha instantly, undoing any fade left over from an
         // earlier Show.
@@ -37,21 +37,21 @@ public class SkillTishiPanel : MonoBehaviour
         // Visible for 1 s, then Hide1 fades for 0.5 s before deactivating.
         Invoke("Hide1",1);
     }
-    string getstr(int roleidnumber,int skillid)
+    string getstr(int roleIndex,int skillSlot)
     {
         if (player == null)
         {
             player = Player.GetInstance();
         }
         // Any slot other than 1, 2 or 3 returns null, and the panel shows empty text.
-        switch (skillid)
+        switch (skillSlot)
         {
             case 1:
-                return getskillname(player.roleinfo[roleidnumber].role_skillID_1)+" 等级:"+player.Roledata[roleidnumber].SkillLV_1;
+                return getskillname(player.roleinfo[roleIndex].role_skillID_1)+" 等级:"+player.Roledata[roleIndex].SkillLV_1;
             case 2:
-                return getskillname(player.roleinfo[roleidnumber].role_skillID_2)+" 等级:"+player.Roledata[roleidnumber].SkillLV_2;
+                return getskillname(player.roleinfo[roleIndex].role_skillID_2)+" 等级:"+player.Roledata[roleIndex].SkillLV_2;
             case 3:
-                return getskillname(player.roleinfo[roleidnumber].role_skillID_3)+" 等级:"+player.Roledata[roleidnumber].SkillLV_3;
+                return getskillname(player.roleinfo[roleIndex].role_skillID_3)+" 等级:"+player.Roledata[roleIndex].SkillLV_3;
         }
         return null;
     }

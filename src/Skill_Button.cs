@@ -26,8 +26,7 @@ public class Skill_Button : MonoBehaviour {
         // Data is filled before the slide starts, so the panel never appears with stale text.
         InitSkillDate();
         ButtonSetActive(false);
-        Vector3 stagesLoacl = new Vector3(0, 0, 0);
-        Tweener tweener = image.rectTransform.DOLocalMove(stagesLoacl, 0.5f);
+        Tweener tweener = image.rectTransform.DOLocalMove(Vector3.zero, 0.5f);
         tweener.SetEase(Ease.Linear);
         // Independent update lets the slide run even when Time.timeScale is zero, such as while
         // the game is paused.
@@ -57,40 +56,40 @@ public class Skill_Button : MonoBehaviour {
 
         // Role IDs are mapped to array indexes by subtracting 1001, so role 1001 is index 0; any
         // role ID below 1001 gives a negative index and throws.
-        int playerID = player.player_roleID - 1001;
-        this.skillID[0] = player.Roledata[playerID].data.role_skillID_1;
-        this.skillID[1] = player.Roledata[playerID].data.role_skillID_2;
-        this.skillID[2] = player.Roledata[playerID].data.role_skillID_3;
+        int roleIndex = player.player_roleID - 1001;
+        this.skillID[0] = player.Roledata[roleIndex].data.role_skillID_1;
+        this.skillID[1] = player.Roledata[roleIndex].data.role_skillID_2;
+        this.skillID[2] = player.Roledata[roleIndex].data.role_skillID_3;
 
         for (int i = 0; i < 3; i++)
         {
             name[i].text = GetName(this.skillID[i]);
             jieshao[i].text = GetJieshao(this.skillID[i]);
-            string md_imgurl = "Image/" + GetSpriteName(this.skillID[i]);
-            Sprite[i].overrideSprite = Resources.Load(md_imgurl.Trim(), typeof(Sprite)) as Sprite;
+            string imgurl = "Image/" + GetSpriteName(this.skillID[i]);
+            Sprite[i].overrideSprite = Resources.Load(imgurl.Trim(), typeof(Sprite)) as Sprite;
         }
         // Upgrade cost is level times the per-skill gold, for example level 3 with Skillgold 200
         // shows 600.
-        gold_Text[0].text = (player.Roledata[playerID].SkillLV_1 * GetGold(this.skillID[0])).ToString();
-        gold_Text[1].text = (player.Roledata[playerID].SkillLV_2 * GetGold(this.skillID[1])).ToString();
-        gold_Text[2].text = (player.Roledata[playerID].SkillLV_3 * GetGold(this.skillID[2])).ToString();
+        gold_Text[0].text = (player.Roledata[roleIndex].SkillLV_1 * GetGold(this.skillID[0])).ToString();
+        gold_Text[1].text = (player.Roledata[roleIndex].SkillLV_2 * GetGold(this.skillID[1])).ToString();
+        gold_Text[2].text = (player.Roledata[roleIndex].SkillLV_3 * GetGold(this.skillID[2])).ToString();
 
         // The level is appended after GetName has set the text, so this must run after the loop or
         // the suffix is overwritten.
-        name[0].text += " 等级:" + player.Roledata[playerID].SkillLV_1.ToString();
-        name[1].text += " 等级:" + player.Roledata[playerID].SkillLV_2.ToString();
-        name[2].text += " 等级:" + player.Roledata[playerID].SkillLV_3.ToString();
+        name[0].text += " 等级:" + player.Roledata[roleIndex].SkillLV_1.ToString();
+        name[1].text += " 等级:" + player.Roledata[roleIndex].SkillLV_2.ToString();
+        name[2].text += " 等级:" + player.Roledata[roleIndex].SkillLV_3.ToString();
         // Power is attack times the skill factor, truncated toward zero; for example 120 * 1.55
         // shows 186.
-        weili[0].text = ((int)(player.Roledata[playerID].data.role_Atk * player.Roledata[playerID].data.role_SkillXishu_1)).ToString();
-        weili[1].text = ((int)(player.Roledata[playerID].data.role_Atk * player.Roledata[playerID].data.role_SkillXishu_2)).ToString();
-        weili[2].text = ((int)(player.Roledata[playerID].data.role_Atk * player.Roledata[playerID].data.role_SkillXishu_3)).ToString();
+        weili[0].text = ((int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_1)).ToString();
+        weili[1].text = ((int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_2)).ToString();
+        weili[2].text = ((int)(player.Roledata[roleIndex].data.role_Atk * player.Roledata[roleIndex].data.role_SkillXishu_3)).ToString();
 
         int skillID = 0;
         int skillLv = 0;
         string spritename = string.Empty;
-        skillID = player.Roledata[playerID].data.role_skillID_1;
-        skillLv = player.Roledata[playerID].SkillLV_1;
+        skillID = player.Roledata[roleIndex].data.role_skillID_1;
+        skillLv = player.Roledata[roleIndex].SkillLV_1;
         int gold = skillLv * GetGold(skillID);
         // The icon variant depends on whether the player can afford the upgrade; the "-2" icon is
         // used when the cost exceeds current gold.
@@ -104,8 +103,8 @@ public class Skill_Button : MonoBehaviour {
             spritename = "Image/shenjijian-";
             sprite_gold[0].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
         }
-        skillID = player.Roledata[playerID].data.role_skillID_2;
-        skillLv = player.Roledata[playerID].SkillLV_2;
+        skillID = player.Roledata[roleIndex].data.role_skillID_2;
+        skillLv = player.Roledata[roleIndex].SkillLV_2;
         gold = skillLv * GetGold(skillID);
 
         if (gold > player.gold)
@@ -118,8 +117,8 @@ public class Skill_Button : MonoBehaviour {
             spritename = "Image/shenjijian-";
             sprite_gold[1].overrideSprite = Resources.Load(spritename.Trim(), typeof(Sprite)) as Sprite;
         }
-        skillID = player.Roledata[playerID].data.role_skillID_3;
-        skillLv = player.Roledata[playerID].SkillLV_3;
+        skillID = player.Roledata[roleIndex].data.role_skillID_3;
+        skillLv = player.Roledata[roleIndex].SkillLV_3;
         gold = skillLv * GetGold(skillID);
 
         if (gold > player.gold)
@@ -142,11 +141,11 @@ public class Skill_Button : MonoBehaviour {
     {
         InitSkillDate();
         Player player = Player.GetInstance();
-        int playerID = player.player_roleID - 1001;
-        int[] skillLv = { player.Roledata[playerID].SkillLV_1, player.Roledata[playerID].SkillLV_2, player.Roledata[playerID].SkillLV_3 };
+        int roleIndex = player.player_roleID - 1001;
+        int[] skillLv = { player.Roledata[roleIndex].SkillLV_1, player.Roledata[roleIndex].SkillLV_2, player.Roledata[roleIndex].SkillLV_3 };
         if (skillLv[index] < GetMaxLV(this.skillID[index]) && player.UseGold(skillLv[index] * GetGold(this.skillID[index])))
         {
-            player.SetSkillLv(playerID, index + 1, this.skillID[index]);
+            player.SetSkillLv(roleIndex, index + 1, this.skillID[index]);
             InitSkillDate();
             GameObject.Find("InitDate").GetComponent<InfoGameDate>().UpUIGold();
         }
@@ -154,14 +153,14 @@ public class Skill_Button : MonoBehaviour {
     private int GetGold(int id)
     {
         int gold = 0;
-        Player playert = Player.GetInstance();
+        Player player = Player.GetInstance();
         // Only the first 15 skilldate entries are searched; an ID not found returns 0, which makes
         // the shown cost 0.
         for (int i = 0; i < 15; i++)
         {
-            if (playert.skilldate[i].ID == id)
+            if (player.skilldate[i].ID == id)
             {
-                gold = playert.skilldate[i].Skillgold;
+                gold = player.skilldate[i].Skillgold;
                 return gold;
             }
         }
@@ -169,12 +168,12 @@ public class Skill_Button : MonoBehaviour {
     }
     private int GetMaxLV(int id)
     {
-        Player playert = Player.GetInstance();
+        Player player = Player.GetInstance();
         for (int i = 0; i < 15; i++)
         {
-            if (playert.skilldate[i].ID == id)
+            if (player.skilldate[i].ID == id)
             {
-                return playert.skilldate[i].MaxLV;
+                return player.skilldate[i].MaxLV;
             }
         }
         return 0;
@@ -182,13 +181,13 @@ public class Skill_Button : MonoBehaviour {
     private string GetName(int id)
     {
         string name = string.Empty;
-        Player playert = Player.GetInstance();
+        Player player = Player.GetInstance();
         // Same 15-entry scan as GetGold; an unknown ID yields an empty name.
         for (int i = 0; i < 15; i++)
         {
-            if (playert.skilldate[i].ID == id)
+            if (player.skilldate[i].ID == id)
             {
-                name = playert.skilldate[i].SkillName;
+                name = player.skilldate[i].SkillName;
                 return name;
             }
         }
@@ -197,12 +196,12 @@ public class Skill_Button : MonoBehaviour {
     private string GetJieshao(int id)
     {
         string name = string.Empty;
-        Player playert = Player.GetInstance();
+        Player player = Player.GetInstance();
         for (int i = 0; i < 15; i++)
         {
-            if (playert.skilldate[i].ID == id)
+            if (player.skilldate[i].ID == id)
             {
-                name = playert.skilldate[i].SkillJieshao;
+                name = player.skilldate[i].SkillJieshao;
                 return name;
             }
         }
@@ -211,12 +210,12 @@ public class Skill_Button : MonoBehaviour {
     private string GetSpriteName(int id)
     {
         string name = string.Empty;
-        Player playert = Player.GetInstance();
+        Player player = Player.GetInstance();
         for (int i = 0; i < 15; i++)
         {
-            if (playert.skilldate[i].ID == id)
+            if (player.skilldate[i].ID == id)
             {
-                name = playert.skilldate[i].SkillSpriteName;
+                name = player.skilldate[i].SkillSpriteName;
                 return name;
             }
         }
@@ -225,11 +224,11 @@ public class Skill_Button : MonoBehaviour {
     private void ButtonSetActive(bool or)
     {
         Player player = Player.GetInstance();
-        int playerID = player.player_roleID - 1001;
+        int roleIndex = player.player_roleID - 1001;
 
         // Only the button at the current role's index is toggled, so button must hold one entry
         // per role in role-ID order.
-        button[playerID].SetActive(or);
+        button[roleIndex].SetActive(or);
         _object.SetActive(or);
         if (Skill4Button != null)
         {

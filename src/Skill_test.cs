@@ -21,12 +21,12 @@ public class Skill_test : Skill
         // seconds later.
         if (Player.GetInstance().skill1)
         {
-            GameObject md_gameObject = BattleManager.GetInstance().getPlayer()[0] as GameObject;
-            anim = md_gameObject.GetComponent<RoleAnimation>();
-            aoi = md_gameObject.GetComponent<BattleEntityAOI>();
-            test = md_gameObject.GetComponent<OnTestPosition>();
-            controller = md_gameObject.GetComponent<SoldierAI_Controller>();
-            nav = md_gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+            GameObject player = BattleManager.GetInstance().getPlayer()[0] as GameObject;
+            anim = player.GetComponent<RoleAnimation>();
+            aoi = player.GetComponent<BattleEntityAOI>();
+            test = player.GetComponent<OnTestPosition>();
+            controller = player.GetComponent<SoldierAI_Controller>();
+            nav = player.GetComponent<UnityEngine.NavMeshAgent>();
             string skillname = "skill1";
             anim.ForceDo(skillname, true);
             GameObject mTest = test.Gettest();
@@ -35,7 +35,7 @@ public class Skill_test : Skill
             Invoke("RunAi", 3);
 
             Player.GetInstance().skill1 = false;
-            Tweener tweener = md_gameObject.transform.DOMove(new Vector3(mTest.transform.position.x, mTest.transform.position.y, mTest.transform.position.z), 1);
+            Tweener tweener = player.transform.DOMove(new Vector3(mTest.transform.position.x, mTest.transform.position.y, mTest.transform.position.z), 1);
             tweener.SetEase(Ease.Linear);
             tweener.onComplete = delegate ()
             {

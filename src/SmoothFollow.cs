@@ -14,12 +14,12 @@ public class SmoothFollow : MonoBehaviour
     [SerializeField]
     private float heightDamping;
 
-    BattleManager battlemanger;
+    BattleManager battleManager;
     public Vector3 Angletemp;
 
     void Start()
     {
-        battlemanger = BattleManager.GetInstance();
+        battleManager = BattleManager.GetInstance();
     }
 
     private void FindTarget()
@@ -39,11 +39,11 @@ public class SmoothFollow : MonoBehaviour
 
         // The flag is a one-shot request: it is cleared here. Each time it is raised, the damping
         // is multiplied by 50 again.
-        if (battlemanger.ISCameraLookat_Win)
+        if (battleManager.ISCameraLookat_Win)
         {
             target = target_Win;
             height = 4f;
-            battlemanger.ISCameraLookat_Win = false;
+            battleManager.ISCameraLookat_Win = false;
             // The lerp factor is damping × deltaTime, and Mathf.Lerp clamps it at 1. A large
             // damping therefore makes the camera snap to the win view almost at once.
             rotationDamping *= 50f;

@@ -91,8 +91,8 @@ public abstract class SoldierAI : MonoBehaviour
         // Distance is measured on the XZ plane, so height differences are ignored.
         float currentDistance = Vector2.Distance(new Vector2(soldier.transform.position.x, soldier.transform.position.z), new Vector2(enemy.transform.position.x, enemy.transform.position.z));
         // Scale widens the reach: attDistance 2 with both scales at 1.5 gives a reach of 5.
-        float maxAttckDistance = soldier.attDistance + enemy.transform.localScale.x * 1f + soldier.transform.localScale.x * 1f;
-        if (currentDistance > maxAttckDistance)
+        float maxAttackDistance = soldier.attDistance + enemy.transform.localScale.x * 1f + soldier.transform.localScale.x * 1f;
+        if (currentDistance > maxAttackDistance)
         {
             return false;
         }

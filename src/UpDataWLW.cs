@@ -29,7 +29,7 @@ public class UpDataWLW : MonoBehaviour {
 
     public GameObject [] role;
     public GameObject[] skillbutton;
-    private Animator wlvanimator;
+    private Animator wlwAnimator;
 
     public int CurRoleID;
 
@@ -123,7 +123,7 @@ public class UpDataWLW : MonoBehaviour {
             {
                 role[i].SetActive(true);
                 skillbutton[i].SetActive(true);
-                wlvanimator = role[i].GetComponent<Animator>();
+                wlwAnimator = role[i].GetComponent<Animator>();
                 SetAction();
             }
             else
@@ -143,18 +143,18 @@ public class UpDataWLW : MonoBehaviour {
         int RandSet = Random.Range(1, 3);
         if (RandSet == 1)
         {
-            wlvanimator.SetBool("Daiji1", true);
+            wlwAnimator.SetBool("Daiji1", true);
             Invoke("StopAction1", 3f);
         }
         else
         {
-            wlvanimator.SetBool("Daiji2", true);
+            wlwAnimator.SetBool("Daiji2", true);
             Invoke("StopAction2", 2f);
         }
             
     }
     void StopAction1() {
-        wlvanimator.SetBool("Daiji1", false);
+        wlwAnimator.SetBool("Daiji1", false);
         // Always 4 with these bounds, so the next idle animation starts 4 seconds after this one
         // stops.
         int sa = Random.Range(4, 5);
@@ -163,7 +163,7 @@ public class UpDataWLW : MonoBehaviour {
     }
     void StopAction2()
     {
-        wlvanimator.SetBool("Daiji2", false);
+        wlwAnimator.SetBool("Daiji2", false);
         int sa = Random.Range(4, 5);
         Invoke("SetAction", sa);
         
