@@ -100,8 +100,8 @@ public class LoadTXT : MonoBehaviour
             int jiangli3Num = int.Parse(guan_jiangli3_num);
             string guan_monster = guanka.GetDataByRowAndCol(i, 8);
             int monsterD = int.Parse(guan_monster);
-            string guan_bosss = guanka.GetDataByRowAndCol(i, 9);
-            int BossD = int.Parse(guan_bosss);
+            string guan_boss = guanka.GetDataByRowAndCol(i, 9);
+            int BossD = int.Parse(guan_boss);
             int index = i - 1;
             player.guankadate[index].id = id;
             player.guankadate[index].guankaName = guan_name;
@@ -182,8 +182,8 @@ public class LoadTXT : MonoBehaviour
             float Lengque = float.Parse(skill_time);
             string skill_moshi1 = _skillDate.GetDataByRowAndCol(i, 6);
             int mdID1 = int.Parse(skill_moshi1);
-            string skill_mosh2 = _skillDate.GetDataByRowAndCol(i, 7);
-            int mdID2 = int.Parse(skill_mosh2);
+            string skill_moshi2 = _skillDate.GetDataByRowAndCol(i, 7);
+            int mdID2 = int.Parse(skill_moshi2);
             string skill_moshi3 = _skillDate.GetDataByRowAndCol(i, 8);
             int mdID3 = int.Parse(skill_moshi3);
             string skill_moshi4 = _skillDate.GetDataByRowAndCol(i, 9);
@@ -291,18 +291,18 @@ public class LoadTXT : MonoBehaviour
         // HP, gold and exp are integers, while crit and dodge are floats.
         for (int i = 1; i < mdate.GetSize() - 1; i++)
         {
-            string gankaID = mdate.GetDataByRowAndCol(i, 0);
-            int id = int.Parse(gankaID);
+            string guankaID = mdate.GetDataByRowAndCol(i, 0);
+            int id = int.Parse(guankaID);
             string M_atk = mdate.GetDataByRowAndCol(i, 1);
             int monsterAtk = int.Parse(M_atk);
             string M_armor = mdate.GetDataByRowAndCol(i, 2);
             int monsterArmor = int.Parse(M_armor);
             string M_hp = mdate.GetDataByRowAndCol(i, 3);
             int monsterHp = int.Parse(M_hp);
-            string bf_ap = mdate.GetDataByRowAndCol(i, 4);
-            float monsterBaoji = float.Parse(bf_ap);
-            string sb_bi = mdate.GetDataByRowAndCol(i, 5);
-            float monsterShanbi = float.Parse(sb_bi);
+            string M_baoji = mdate.GetDataByRowAndCol(i, 4);
+            float monsterBaoji = float.Parse(M_baoji);
+            string M_shanbi = mdate.GetDataByRowAndCol(i, 5);
+            float monsterShanbi = float.Parse(M_shanbi);
             string minGold = mdate.GetDataByRowAndCol(i, 6);
             int XiaoGold = int.Parse(minGold);
             string maxGold = mdate.GetDataByRowAndCol(i, 7);
@@ -317,10 +317,10 @@ public class LoadTXT : MonoBehaviour
             float Bossbaoji = float.Parse(Boss_Bao);
             string Boss_Shan = mdate.GetDataByRowAndCol(i, 12);
             float Bossshanbi = float.Parse(Boss_Shan);
-            string Xiao_Exrp = mdate.GetDataByRowAndCol(i, 13);
-            int XiaoExp = int.Parse(Xiao_Exrp);
-            string Boss_Exrp = mdate.GetDataByRowAndCol(i, 14);
-            int BOSSEXP = int.Parse(Boss_Exrp);
+            string Xiao_Exp = mdate.GetDataByRowAndCol(i, 13);
+            int XiaoExp = int.Parse(Xiao_Exp);
+            string Boss_Exp = mdate.GetDataByRowAndCol(i, 14);
+            int BOSSEXP = int.Parse(Boss_Exp);
             int index = i - 1;
             player.monsterdate[index].GuankaID = id;
             player.monsterdate[index].MonsterAtk = monsterAtk;
