@@ -55,8 +55,7 @@ public class HpSoldier : MonoBehaviour {
 		
 			GameObject Init = GameObject.Find("InitBuff");
 
-			Buff Buffvariable = Init.GetComponent<Buff>();
-			Buffvariable.CloseHuDun();
+			Init.GetComponent<Buff>().CloseHuDun();
 
 			return;
 		}
@@ -166,10 +165,9 @@ public class HpSoldier : MonoBehaviour {
 			Zsize = 0.8f;
 		}
 
-		Vector3 Variable = new Vector3(Zsize,Zsize,Zsize);
 		
 		//数字变大
-		text.gameObject.GetComponent<Text>().rectTransform.DOScale(Variable,0.1f).onComplete=()=>{
+		text.gameObject.GetComponent<Text>().rectTransform.DOScale(new Vector3(Zsize,Zsize,Zsize),0.1f).onComplete=()=>{
 
 			// The shrink size is chosen when the grow step ends, so a Boss_ShuaXin change during
 			// the first 0.1 s is picked up.
@@ -184,10 +182,9 @@ public class HpSoldier : MonoBehaviour {
 				YSize = 0.4f;
 			}
 
-			Vector3 VariableV = new Vector3(YSize,YSize,YSize);
 
 			//缩小到合适大小
-			text.gameObject.GetComponent<Text>().rectTransform.DOScale(VariableV,0.2f).onComplete=()=>{
+			text.gameObject.GetComponent<Text>().rectTransform.DOScale(new Vector3(YSize,YSize,YSize),0.2f).onComplete=()=>{
 				
 				//然后上升
 				text.gameObject.GetComponent<Text>().rectTransform.DOMoveY( hp_show.transform.position.y+2.5f,0.8f,false ).onComplete=()=>{
@@ -257,10 +254,9 @@ public class HpSoldier : MonoBehaviour {
 			Zsize = 1.5f;
 		}
 
-		Vector3 Variable = new Vector3(Zsize,Zsize,Zsize);
 		
 		//数字变大
-		text.gameObject.GetComponent<Text>().rectTransform.DOScale(Variable,0.2f).onComplete=()=>{
+		text.gameObject.GetComponent<Text>().rectTransform.DOScale(new Vector3(Zsize,Zsize,Zsize),0.2f).onComplete=()=>{
 			
 			float YSize = 0;
 			
@@ -273,10 +269,9 @@ public class HpSoldier : MonoBehaviour {
 				YSize = 0.7f;
 			}
 
-			Vector3 VariableV = new Vector3(YSize,YSize,YSize);
 			
 			//缩小到合适大小
-			text.gameObject.GetComponent<Text>().rectTransform.DOScale(VariableV,0.2f).onComplete=()=>{
+			text.gameObject.GetComponent<Text>().rectTransform.DOScale(new Vector3(YSize,YSize,YSize),0.2f).onComplete=()=>{
 				
 				//然后上升
 				text.gameObject.GetComponent<Text>().rectTransform.DOMoveY( hp_show.transform.position.y+2.5f,1.2f,false ).onComplete=()=>{
@@ -318,10 +313,9 @@ public class HpSoldier : MonoBehaviour {
 		{
 			Zsize = 0.5f;
 		}
-		Vector3 Variable = new Vector3(Zsize,Zsize,Zsize);
 		
 		//数字变大
-		text.gameObject.GetComponent<Image>().rectTransform.DOScale( Variable,0.2f).onComplete=()=>{
+		text.gameObject.GetComponent<Image>().rectTransform.DOScale( new Vector3(Zsize,Zsize,Zsize),0.2f).onComplete=()=>{
 			
 			float YSize = 0;
 			
@@ -335,10 +329,9 @@ public class HpSoldier : MonoBehaviour {
 			}
 
 
-			Vector3 VariableV = new Vector3(YSize,YSize,YSize);
 			
 			//缩小到合适大小
-			text.gameObject.GetComponent<Image>().rectTransform.DOScale(VariableV,0.2f).onComplete=()=>{
+			text.gameObject.GetComponent<Image>().rectTransform.DOScale(new Vector3(YSize,YSize,YSize),0.2f).onComplete=()=>{
 				
 				//然后上升
 				text.gameObject.GetComponent<Image>().rectTransform.DOMoveY( hp_show.transform.position.y + 2.5f,1.2f,false ).onComplete=()=>{
@@ -376,10 +369,9 @@ public class HpSoldier : MonoBehaviour {
 			Zsize = 0.5f;
 		}
 
-		Vector3 Variable = new Vector3(Zsize,Zsize,Zsize);
 		
 		//数字变大
-		text.gameObject.GetComponent<Text>().rectTransform.DOScale(Variable,0.2f).onComplete=()=>{
+		text.gameObject.GetComponent<Text>().rectTransform.DOScale(new Vector3(Zsize,Zsize,Zsize),0.2f).onComplete=()=>{
 			
 			//然后上升
 			text.gameObject.GetComponent<Text>().rectTransform.DOMoveY( hp_show.transform.position.y+2f,1f,false ).onComplete=()=>{
@@ -416,10 +408,9 @@ public class HpSoldier : MonoBehaviour {
 		{
 			Zsize = 0.5f;
 		}
-		Vector3 Variable = new Vector3(Zsize,Zsize,Zsize);
 		
 		//数字变大
-		text.gameObject.GetComponent<Text>().rectTransform.DOScale( Variable,0.2f).onComplete=()=>{
+		text.gameObject.GetComponent<Text>().rectTransform.DOScale( new Vector3(Zsize,Zsize,Zsize),0.2f).onComplete=()=>{
 			
 			//然后上升
 			text.gameObject.GetComponent<Text>().rectTransform.DOMoveY( hp_show.transform.position.y + 2f,1f,false ).onComplete=()=>{

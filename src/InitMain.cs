@@ -55,7 +55,7 @@ public class InitMain : MonoBehaviour {
         if (playerdate.gold > 10000)
         {
             coins = playerdate.gold / 10000.0f;
-            player_gold.text = System.Convert.ToString(coins.ToString("F") + "万");
+            player_gold.text = coins.ToString("F") + "万";
         }
         else
         {
@@ -85,7 +85,7 @@ public class InitMain : MonoBehaviour {
         if (playerdate.gold > 10000)
         {
             coins = playerdate.gold / 10000.0f;
-            player_gold.text = System.Convert.ToString(coins.ToString("F") + "万");
+            player_gold.text = coins.ToString("F") + "万";
         }
         else
         {

@@ -105,7 +105,6 @@ public class OnGold : MonoBehaviour {
 	private int GetRand(int min ,int max)
 	{
 		// 随机生成数的范围，范围为设置的GetRand的值
-		int rand = UnityEngine.Random.Range(min,max);
-		return rand;
+		return UnityEngine.Random.Range(min,max);
 	}
 }

@@ -466,16 +466,13 @@ public class Player : MonoBehaviour {
 
             if (wlwdata[i].role_Lv == lv)
             {
-                int x = (int)(wlwdata[i].role_Atk * Roledata[key].data.role_Gongji);
-                Roledata[key].data.role_Atk = x;
+                Roledata[key].data.role_Atk = (int)(wlwdata[i].role_Atk * Roledata[key].data.role_Gongji);
                 data.gameData.roledata[key].data.role_Atk = Roledata[key].data.role_Atk;
 
-                int y = (int)(wlwdata[i].role_Armor * Roledata[key].data.role_Fangyu);
-                Roledata[key].data.role_Armor = y;
+                Roledata[key].data.role_Armor = (int)(wlwdata[i].role_Armor * Roledata[key].data.role_Fangyu);
                 data.gameData.roledata[key].data.role_Armor = Roledata[key].data.role_Armor;
 
-                int z = (int)(wlwdata[i].role_hp * Roledata[key].data.role_Shengming);
-                Roledata[key].data.role_hp = z;
+                Roledata[key].data.role_hp = (int)(wlwdata[i].role_hp * Roledata[key].data.role_Shengming);
                 data.gameData.roledata[key].data.role_hp = Roledata[key].data.role_hp;
             }
         }

@@ -147,7 +147,7 @@ public class ShopItem : MonoBehaviour
 
         //num数量
         int shuliang = int.Parse(num);
-        numText.text = ChangeNum(int.Parse(num));
+        numText.text = ChangeNum(shuliang);
 
        
         if (moneyType == MoneyType.Diamond)

@@ -112,8 +112,7 @@ public class Skill1Normal : Skill {
     /// </summary>
     void DateTime() {
         if (Timenum > 0.1f) {
-            string displayText = Timenum.ToString("F1");
-            mtext.text = displayText;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);

@@ -182,8 +182,7 @@ public class Skill1_1 : Skill
         // Ticks every 0.1 s in scaled time. A time of 5 gives about 50 ticks before the button is
         // re-enabled.
         if (Timenum > 0.1f) {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             // The fill drains from 1 to 0 in proportion to the time left.
             mimage.fillAmount = (Timenum / time);

@@ -130,8 +130,7 @@ public class Skill1_2 : Skill
         // Ticks every 0.1 s. The button becomes usable again only after the last tick.
         if (Timenum > 0.1f)
         {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             // Shows the time left as a share of the full cooldown.
             mimage.fillAmount = (Timenum / time);

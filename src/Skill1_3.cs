@@ -235,8 +235,7 @@ public class Skill1_3 : Skill
     {
         if (Timenum > 0.1f)
         {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             // Ticks every 0.1 s in scaled time until the cooldown runs out.
             Timenum -= 0.1f;
             mimage.fillAmount = (Timenum / time);

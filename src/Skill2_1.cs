@@ -129,8 +129,7 @@ public class Skill2_1 : Skill
         // Counts down in 0.1 s steps. The button reopens only when the count reaches zero.
         if (Timenum > 0.1f)
         {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             // The fill shows the time left divided by the full cooldown.
             mimage.fillAmount = (Timenum / time);

@@ -167,8 +167,7 @@ public class Skill2_2 : Skill
         // Ticks every 0.1 s in scaled time until the cooldown runs out.
         if (Timenum > 0.1f)
         {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = (Timenum / time);
             Invoke("DateTime", 0.1f);

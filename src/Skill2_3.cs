@@ -164,8 +164,7 @@ public class Skill2_3 : Skill
         // Counts down every 0.1 s. The button reopens only when the time reaches zero.
         if (Timenum > 0.1f)
         {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = (Timenum / time);
             Invoke("DateTime", 0.1f);

@@ -182,7 +182,7 @@ public class Skill3Normal : Skill {
         num++;
         skillMoveNumber++;
         SetPower();
-        (GetPlayerObject().transform as Transform).DOMove(movePos, 0.1f);
+        GetPlayerObject().transform.DOMove(movePos, 0.1f);
         harm.SkillAlone(obj, MinPower, MaxPower);
         texiao.SetSkill3(true);
         Invoke("Moveplayer", 0.2f);
@@ -197,8 +197,7 @@ public class Skill3Normal : Skill {
 
     void DateTime() {
         if (Timenum > 0.1f) {
-            string displayText = Timenum.ToString("F1");
-            mtext.text = displayText;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);

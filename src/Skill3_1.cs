@@ -143,8 +143,7 @@ public class Skill3_1 : Skill
         // Ticks every 0.1 s. The skill can be cast again only after the last tick.
         if (Timenum > 0.1f)
         {
-            string x = Timenum.ToString("F1");
-            mtext.text = x;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = (Timenum / time);
             Invoke("DateTime", 0.1f);

@@ -71,7 +71,7 @@ public class Skill4Normal : Skill {
                 GameObject _object = GameObject.Instantiate(Skill4Prefab) as GameObject;
                 // The effect is parented to the monster and offset 1.44 below its origin, so it
                 // follows that monster.
-                _object.transform.parent = (Monsters[i]  as Soldier).transform;
+                _object.transform.parent = Monsters[i].transform;
                 _object.transform.localScale = Vector3.one;
                 _object.transform.localPosition = new Vector3(0, -1.44f, 0);
                 _object.SetActive(true);
@@ -163,9 +163,9 @@ public class Skill4Normal : Skill {
                 // deadType makes the death handling run only once per monster.
                 if (Monsters[i].life <= 0 && Monsters[i].deadType) {
                     Monsters[i].deadType = false;
-                    (Monsters[i] as Soldier).GetComponent<SoldierAI_Dead>().SetRemObject();
+                    Monsters[i].GetComponent<SoldierAI_Dead>().SetRemObject();
                 }
-                HpSoldier hp = (Monsters[i] as Soldier).GetComponent<HpSoldier>();
+                HpSoldier hp = Monsters[i].GetComponent<HpSoldier>();
                 hp.SetShow(true);
                 hp.SetHpScale();
                 if(ischufa < baojilv) {
@@ -182,8 +182,7 @@ public class Skill4Normal : Skill {
     /// </summary>
     void DateTime() {
         if (Timenum > 0.1f) {
-            string displayText = Timenum.ToString("F1");
-            mtext.text = displayText;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             mimage.fillAmount = Timenum / time;
             Invoke("DateTime", 0.1f);

@@ -138,8 +138,7 @@ public class Skill5_3 : Skill {
     /// </summary>
     void DateTime() {
         if (Timenum > 0.1f) {
-            string displayText = Timenum.ToString("F1");
-            mtext.text = displayText;
+            mtext.text = Timenum.ToString("F1");
             Timenum -= 0.1f;
             // time must be non-zero, or this division yields NaN or infinity.
             mimage.fillAmount = Timenum / time;

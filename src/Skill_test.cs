@@ -27,8 +27,7 @@ public class Skill_test : Skill
             test = player.GetComponent<OnTestPosition>();
             controller = player.GetComponent<SoldierAI_Controller>();
             nav = player.GetComponent<UnityEngine.NavMeshAgent>();
-            string skillname = "skill1";
-            anim.ForceDo(skillname, true);
+            anim.ForceDo("skill1", true);
             GameObject mTest = test.Gettest();
             // RunAi restores the agent size and the AI after 3 seconds, which outlasts the
             // 1-second move.

@@ -27,8 +27,7 @@ public class TouchEffect : MonoBehaviour {
     Vector3 GetPostion()
     {
         Vector2 pos;
-        Vector2 MosePosition = Input.mousePosition;
-        bool mult = RectTransformUtility.ScreenPointToLocalPointInRectangle(ToucheffectPartent, MosePosition, MainCamera, out pos);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(ToucheffectPartent, Input.mousePosition, MainCamera, out pos);
         return pos;
     }
 }

@@ -207,7 +207,7 @@ namespace UnityEngine
             // 5. lifecycle on the copy (Awake, OnEnable) unless a builder is still running
             Engine.ActivateNew(copies);
 
-            if (srcComp != null) return (Object)map[srcComp];
+            if (srcComp != null) return map[srcComp];
             return copies[0];
         }
 
@@ -243,8 +243,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Fields(type))
             {
-                object v = f.GetValue(src);
-                f.SetValue(dst, CopyValue(v, map, memo));
+                f.SetValue(dst, CopyValue(f.GetValue(src), map, memo));
             }
         }
 
