@@ -93,7 +93,7 @@ namespace GameHost
             BattleManager bm = bmObj.AddComponent<BattleManager>();
             bm._maxRoom = 9;
             bmObj.AddComponent<ISFightScene>().IsFightScene = true;
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < bm._maxRoom; i++)
             {
                 GameObject room = Ed.Obj("R_" + i, bmObj.transform);
                 room.transform.position = new Vector3((i % 3) * RoomSpacing, Ground, (i / 3) * RoomSpacing);
@@ -164,7 +164,7 @@ namespace GameHost
             s4.mimage.fillAmount = 0;
             s4._mtext = Ed.Ui("CDTime", skill4.transform, false);
             s4.mtext = s4._mtext.AddComponent<Text>();
-            s4.Skill4Prefab = Resources.Load("Effects/Skill4") as GameObject;
+            s4.Skill4Prefab = Resources.Load(Prefabs.Skill4Mark) as GameObject;
             sb.Skill4Button = skill4.gameObject;
         }
     }

@@ -19,7 +19,7 @@ namespace GameHost
         /// <summary>Seconds of one frame.</summary>
         public const float Step = 0.02f;
 
-        public const string FirstScene = "MainUI";
+        public const string FirstScene = Scenes.MainUI;
 
         /// <summary>Set by `quit`.</summary>
         public static bool Quit { get; private set; }

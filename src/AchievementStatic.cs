@@ -141,9 +141,7 @@ public class AchievementStatic : MonoBehaviour
             case AchievementNamespace.AchievementType.KillMonsterNum:
                 for (int i = 0; i < player.achievementDate.Length; i++)
                 {
-                    // KillMonsterNum is matched by comparing with 0, so it must stay the first
-                    // enum value.
-                    if (player.achievementDate[i].achievementType == 0)
+                    if (player.achievementDate[i].achievementType == AchievementNamespace.AchievementType.KillMonsterNum)
                     {
                         isReach = player.KillMonster(i);
                         if (isReach == true)
